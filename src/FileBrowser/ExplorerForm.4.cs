@@ -1,0 +1,471 @@
+using App.Notifications;
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+namespace FileBrowser
+{
+	public partial class ExplorerForm : Form
+	{
+		private void FolderTree_ItemDrag(object sender, ItemDragEventArgs e)
+		{
+			if (suppressEvents)
+			{
+				return;
+			}
+			try
+			{
+				string[] array = new string[]
+				{
+					this.FolderTree.SelectedNode.FullPath.Replace(". /", string.Empty)
+				};
+				if (array != null)
+				{
+					base.DoDragDrop(new DataObject(DataFormats.FileDrop, array), DragDropEffects.Copy);
+				}
+			}
+			catch (Exception value)
+			{
+				MessageBoxHelper.Show(this, ". ", ". ", ". ", ". " + value, ". ", ". ", DialogButtons.Ok, MessageButtons.Error, MessageButtons.None);
+			}
+		}
+
+		private void FileList_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
+		{
+			if (suppressEvents)
+			{
+				return;
+			}
+			try
+			{
+				this.ClearDetails();
+				if (this.FileList.SelectedItems.Count == 1)
+				{
+					FileInfo fileInfo = new FileInfo(this.FileList.SelectedItems[0].Name);
+					long length = fileInfo.Length;
+					if (length > 2048L)
+					{
+						PackageReader package = new PackageReader(this.FileList.SelectedItems[0].Name);
+						if (package.IsLive)
+						{
+							MemoryStream memoryStream = package.Thumbnail;
+							BinaryReader binaryReader = new BinaryReader(memoryStream);
+							binaryReader.BaseStream.Position = 1L;
+							byte[] bytes = binaryReader.ReadBytes(3);
+							if (BitConverter.ToString(bytes).Replace(",", string.Empty) == ". ")
+							{
+								Image image = Image.FromStream(memoryStream);
+								this.preview.Image = image;
+							}
+							string contentId = package.ContentId;
+							int index;
+							if (contentId != null)
+							{
+								if (ContentIdTable.Lookup == null)
+								{
+									Dictionary<string, int> lookup = new Dictionary<string, int>(9);
+									lookup.Add(". ", 0);
+									lookup.Add(". ", 1);
+									lookup.Add(". ", 2);
+									lookup.Add(". ", 3);
+									lookup.Add(". ", 4);
+									lookup.Add(". ", 5);
+									lookup.Add(". ", 6);
+									lookup.Add(". ", 7);
+									lookup.Add(". ", 8);
+									ContentIdTable.Lookup = lookup;
+								}
+								if (ContentIdTable.Lookup.TryGetValue(contentId, out index))
+								{
+									switch (index)
+									{
+									case 0:
+									case 1:
+									case 2:
+										if (index == 2)
+										{
+											this.attributesBox.Text = package.MediaId;
+											this.okButton.Enabled = true;
+										}
+										this.detailBoxFour.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
+										this.detailBoxFive.Text = package.InternalFilename;
+										this.detailBoxSeven.Text = package.ConsoleId;
+										this.detailBoxThree.Text = package.Game;
+										if (Convert.ToInt32(this.kindCombo.Text) >= 0 && Convert.ToInt32(this.kindCombo.Text) <= 15)
+										{
+											this.dateBox.Text = string.Concat(new string[]
+											{
+												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(0, 16),
+												",",
+												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(16, 8),
+												",",
+												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(24, 8)
+											});
+										}
+										else
+										{
+											this.dateBox.Text = ". ";
+										}
+										if (package.Locked)
+										{
+											this.commentBox.Text = ". ";
+										}
+										else
+										{
+											this.commentBox.Text = ". ";
+										}
+										break;
+									case 3:
+										this.detailBoxFour.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
+										this.detailBoxSeven.Text = package.ConsoleId;
+										this.detailBoxThree.Text = package.Game;
+										if (Convert.ToInt32(this.kindCombo.Text) >= 0 && Convert.ToInt32(this.kindCombo.Text) <= 15)
+										{
+											this.dateBox.Text = string.Concat(new string[]
+											{
+												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(0, 16),
+												",",
+												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(16, 8),
+												",",
+												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(24, 8)
+											});
+										}
+										else
+										{
+											this.dateBox.Text = ". ";
+										}
+										if (package.Locked)
+										{
+											this.commentBox.Text = ". ";
+										}
+										else
+										{
+											this.commentBox.Text = ". ";
+										}
+										if (package.PackageType == ".")
+										{
+											if (!package.Locked)
+											{
+												this.commentBox.Text = ". ";
+											}
+										}
+										break;
+									case 4:
+										if (length > 5000000L)
+										{
+											this.detailBoxFour.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
+											this.detailBoxFive.Text = ". ";
+										}
+										else
+										{
+											this.detailBoxFour.Text = ". ";
+										}
+										this.attributesBox.Text = package.MediaId;
+										if (package.Game == ". ")
+										{
+											this.detailBoxThree.Text = Regex.Replace(package.Title, ". ", ". ");
+											this.detailBoxThree.Text = Regex.Replace(this.detailBoxThree.Text, ". \n|\n|\n", ". ");
+										}
+										else
+										{
+											this.detailBoxThree.Text = package.Game;
+										}
+										string tUVersion = package.TUVersion;
+										this.detailBoxTwo.Text = this.detailBoxThree.Text + ". " + tUVersion;
+										this.okButton.Enabled = true;
+										break;
+									case 5:
+									case 6:
+									case 7:
+										this.attributesBox.Text = package.MediaId;
+										this.detailBoxThree.Text = package.Game;
+										this.okButton.Enabled = true;
+										this.detailBoxFour.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
+										this.detailBoxSeven.Text = package.ConsoleId;
+										if (Convert.ToInt32(this.kindCombo.Text) >= 0 && Convert.ToInt32(this.kindCombo.Text) <= 15)
+										{
+											this.dateBox.Text = string.Concat(new string[]
+											{
+												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(0, 16),
+												",",
+												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(16, 8),
+												",",
+												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(24, 8)
+											});
+										}
+										else
+										{
+											this.dateBox.Text = ". ";
+										}
+										if (package.Locked)
+										{
+											this.commentBox.Text = ". ";
+										}
+										else
+										{
+											this.commentBox.Text = ". ";
+										}
+										break;
+									case 8:
+										this.detailBoxSeven.Text = package.ConsoleId;
+										this.detailBoxThree.Text = package.Game;
+										break;
+									}
+								}
+							}
+							if (this.detailBoxFour.Text == ". ")
+							{
+								this.detailBoxFour.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
+							}
+							if (this.detailBoxTwo.Text == ". ")
+							{
+								this.detailBoxTwo.Text = package.Title;
+							}
+							this.detailBoxOne.Text = package.Description;
+							this.detailBoxNine.Text = package.ContentType;
+							this.detailBox.Text = package.PackageType;
+							this.detailBoxEleven.Text = package.TitleId;
+							this.cancelButton.Enabled = true;
+							this.detailBoxThirteen.Text = package.DeviceId;
+						}
+						if (ExplorerForm.configFileFound && string.Equals(fileInfo.Extension, ". ", StringComparison.CurrentCultureIgnoreCase))
+						{
+							this.Cursor = Cursors.WaitCursor;
+							DiscImageInfo discImage = new DiscImageInfo(fileInfo);
+							this.detailBoxThree.Text = discImage.Game;
+							this.detailBoxTwo.Text = discImage.Game;
+							this.attributesBox.Text = discImage.MediaID;
+							this.detailBoxEleven.Text = discImage.TitleID;
+							if (discImage.Game != ". ")
+							{
+								this.detailBoxOne.Text = ". ";
+								this.preview.Image = this.largeIcons.Images[0];
+								this.okButton.Enabled = true;
+								this.cancelButton.Enabled = true;
+							}
+							else
+							{
+								this.detailBoxOne.Text = ". ";
+							}
+							this.Cursor = Cursors.Default;
+						}
+						if (string.Equals(fileInfo.Name, ". ", StringComparison.CurrentCultureIgnoreCase))
+						{
+							this.Cursor = Cursors.WaitCursor;
+							ExecutableInfo executable = new ExecutableInfo(fileInfo);
+							this.attributesBox.Text = executable.MediaID;
+							this.detailBoxEleven.Text = executable.TitleID;
+							this.detailBoxThree.Text = executable.GameName;
+							this.detailBoxTwo.Text = executable.GameName;
+							if (executable.MediaID != ". ")
+							{
+								this.detailBoxOne.Text = ". ";
+								this.preview.Image = this.largeIcons.Images[0];
+								this.okButton.Enabled = true;
+								this.cancelButton.Enabled = true;
+							}
+							else
+							{
+								this.detailBoxOne.Text = ". ";
+							}
+							this.Cursor = Cursors.Default;
+						}
+					}
+				}
+			}
+			catch (Exception)
+			{
+				this.detailBoxThree.Text = ". ";
+			}
+		}
+
+		private void FileList_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Escape)
+			{
+				ExplorerForm.cancelRequested = true;
+			}
+			if (suppressEvents)
+			{
+				return;
+			}
+			if (e.KeyCode == Keys.A && e.Control)
+			{
+				foreach (ListViewItem listViewItem in this.FileList.Items)
+				{
+					if (this.FileList.CheckBoxes)
+					{
+						listViewItem.Checked = true;
+					}
+				}
+			}
+			if (e.KeyCode == Keys.N && e.Control)
+			{
+				foreach (ListViewItem listViewItem2 in this.FileList.Items)
+				{
+					if (this.FileList.CheckBoxes)
+					{
+						listViewItem2.Checked = false;
+					}
+				}
+			}
+		}
+
+		private void KindCombo_SelectedIndexChanged(object sender, EventArgs events)
+		{
+			if (!suppressEvents)
+			{
+				try
+				{
+					if (this.FileList.SelectedItems != null)
+					{
+						if (this.FileList.SelectedItems.Count > 0)
+						{
+							FileInfo fileInfo = new FileInfo(this.FileList.SelectedItems[0].Name);
+							long length = fileInfo.Length;
+							if (length > 2048L)
+							{
+								PackageReader package = new PackageReader(this.FileList.SelectedItems[0].Name);
+								if (package.IsLive)
+								{
+									if (package.ContentId == ". " || package.ContentId == ". " || package.ContentId == ". ")
+									{
+										if (Convert.ToInt32(this.kindCombo.Text) >= 0 && Convert.ToInt32(this.kindCombo.Text) <= 15)
+										{
+											this.dateBox.Text = string.Concat(new string[]
+											{
+												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(0, 16),
+												",",
+												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(16, 8),
+												",",
+												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(24, 8)
+											});
+										}
+										else
+										{
+											this.dateBox.Text = ". ";
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+				catch (Exception value)
+				{
+					MessageBoxHelper.Show(this, ". ", ". ", ". ", ". " + value, ". ", ". ", DialogButtons.Ok, MessageButtons.Error, MessageButtons.None);
+				}
+			}
+		}
+
+		private void SettingsMenuItem_Click(object sender, EventArgs events)
+		{
+			if (!suppressEvents)
+			{
+				SettingsForm settingsForm = new SettingsForm();
+				this.Hide();
+				settingsForm.ShowDialog(this);
+				base.Show();
+			}
+		}
+
+		private void PathTextBox_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (suppressEvents)
+			{
+				return;
+			}
+			if (e.KeyCode == Keys.Return)
+			{
+				this.FileList.BeginUpdate();
+				ExplorerForm.listSorter.SortEnabled = false;
+				string text = this.pathTextBox.Text.ToUpper();
+				foreach (ListViewItem listViewItem in this.fileList.Items)
+				{
+					ListViewItem listViewItem2 = (ListViewItem)listViewItem.Clone();
+					listViewItem2.Name = listViewItem.Name;
+					this.FileList.Items.Add(listViewItem2);
+					this.fileList.Items.Remove(listViewItem);
+				}
+				foreach (ListViewItem listViewItem3 in this.FileList.Items)
+				{
+					if (!listViewItem3.SubItems[1].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[8].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[2].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[9].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[3].Text.ToUpper().Contains(text))
+					{
+						ListViewItem listViewItem4 = listViewItem3;
+						ListViewItem listViewItem5 = (ListViewItem)listViewItem4.Clone();
+						listViewItem5.Name = listViewItem4.Name;
+						this.fileList.Items.Add(listViewItem5);
+						this.FileList.Items.Remove(listViewItem4);
+					}
+				}
+				ExplorerForm.listSorter.SortEnabled = true;
+				this.FileList.EndUpdate();
+			}
+		}
+
+		private void ExitMenuItem_Click(object sender, EventArgs events)
+		{
+			if (!suppressEvents)
+			{
+				this.Close();
+			}
+		}
+
+		private void AboutMenuItem_Click(object sender, EventArgs events)
+		{
+			if (!suppressEvents)
+			{
+				new AboutForm().ShowDialog();
+			}
+		}
+
+		private void ClearFilterMenuItem_Click(object sender, EventArgs events)
+		{
+			if (suppressEvents)
+			{
+				return;
+			}
+			this.pathTextBox.Text = ". ";
+			this.FileList.BeginUpdate();
+			ExplorerForm.listSorter.SortEnabled = false;
+			foreach (ListViewItem listViewItem in this.fileList.Items)
+			{
+				ListViewItem listViewItem2 = (ListViewItem)listViewItem.Clone();
+				listViewItem2.Name = listViewItem.Name;
+				this.FileList.Items.Add(listViewItem2);
+				this.fileList.Items.Remove(listViewItem);
+			}
+			ExplorerForm.listSorter.SortEnabled = true;
+			this.FileList.EndUpdate();
+		}
+
+		private void RefreshMenuItem_Click(object sender, EventArgs events)
+		{
+			if (!suppressEvents)
+			{
+				this.pathTextBox.Text = ". ";
+				this.LoadFolder(this.FolderTree.SelectedNode);
+				this.LoadSubdirectories(this.FolderTree.SelectedNode);
+			}
+		}
+
+		private void FtpMenuItem_Click(object sender, EventArgs events)
+		{
+			if (!suppressEvents)
+			{
+				new FtpSetupForm().ShowDialog(this);
+			}
+		}
+
+		private void FindMenuItem_Click(object sender, EventArgs events)
+		{
+			if (!suppressEvents)
+			{
+				this.pathTextBox.Focus();
+			}
+		}
+	}
+}
