@@ -58,7 +58,7 @@ namespace FileBrowser
             }
             catch (Exception ex)
             {
-                MessageBoxHelper.anr(this, Strings.bof("l"), Strings.bof("l"), Strings.bof("k"), Strings.bof("l") + ex.ToString(), Strings.bof("l"), Strings.bof("l"), DialogButtons.Warning, MessageButtons.Ok, MessageButtons.None);
+                MessageBoxHelper.ShowSimpleDialog(this, Strings.bof("l"), Strings.bof("l"), Strings.bof("k"), Strings.bof("l") + ex.ToString(), Strings.bof("l"), Strings.bof("l"), DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
             }
 
             try
@@ -77,7 +77,7 @@ namespace FileBrowser
             }
             catch (Exception ex)
             {
-                MessageBoxHelper.anr(this, Strings.bof("l"), Strings.bof("l"), Strings.bof("k"), Strings.bof("l") + ex.ToString(), Strings.bof("l"), Strings.bof("l"), DialogButtons.Warning, MessageButtons.Ok, MessageButtons.None);
+                MessageBoxHelper.ShowSimpleDialog(this, Strings.bof("l"), Strings.bof("l"), Strings.bof("k"), Strings.bof("l") + ex.ToString(), Strings.bof("l"), Strings.bof("l"), DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
             }
 
             var computerNode = new TreeNode(Strings.bof("k"), 12, 12);
@@ -90,7 +90,7 @@ namespace FileBrowser
                 }
                 catch (Exception ex)
                 {
-                    MessageBoxHelper.anr(this, Strings.bof("l"), Strings.bof("l"), Strings.bof("k"), Strings.bof("l") + ex.ToString(), Strings.bof("l"), Strings.bof("l"), DialogButtons.Warning, MessageButtons.Ok, MessageButtons.None);
+                    MessageBoxHelper.ShowSimpleDialog(this, Strings.bof("l"), Strings.bof("l"), Strings.bof("k"), Strings.bof("l") + ex.ToString(), Strings.bof("l"), Strings.bof("l"), DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
                 }
             }
             FolderTree.Nodes.Add(computerNode);

@@ -45,7 +45,7 @@ namespace FileBrowser
                 DirectoryInfo directory = new DirectoryInfo(folderPath + Strings.Decrypt("]"));
                 if (isCancelled)
                 {
-                    IEnumerable<string> enumerated = EnumerateFiles(Strings.Decrypt("+"), folderPath + Strings.Decrypt("]"));
+                    IEnumerable<string> enumerated = EnumerateDirectoryFiles(Strings.Decrypt("+"), folderPath + Strings.Decrypt("]"));
                     string[] filePaths = new List<string>(enumerated).ToArray();
 
                     List<FileInfo> fileInfos = new List<FileInfo>();
@@ -121,10 +121,10 @@ namespace FileBrowser
             }
             catch (Exception ex)
             {
-                MessageBoxHelper.Show(this, Strings.Decrypt(""),
+                MessageBoxHelper.ShowSimpleDialog(this, Strings.Decrypt(""),
                     Strings.Decrypt(""), Strings.Decrypt(""), Strings.Decrypt("") + ex.ToString(),
                     Strings.Decrypt(""), Strings.Decrypt(""),
-                    DialogButtons.Ok, MessageButtons.Ok, MessageButtons.None);
+                    DialogButtons.OK, MessageButtons.Error, MessageButtons.None);
             }
 
             statusBar.Text = Strings.Decrypt("");
@@ -153,10 +153,10 @@ namespace FileBrowser
                         }
                         catch (Exception ex)
                         {
-                            MessageBoxHelper.Show(this, Strings.Decrypt(""),
+                            MessageBoxHelper.ShowSimpleDialog(this, Strings.Decrypt(""),
                                 Strings.Decrypt(""), Strings.Decrypt(""), Strings.Decrypt("") + ex.ToString(),
                                 Strings.Decrypt(""), Strings.Decrypt(""),
-                                DialogButtons.Ok, MessageButtons.Ok, MessageButtons.None);
+                                DialogButtons.OK, MessageButtons.Error, MessageButtons.None);
                         }
                     }
 
@@ -307,10 +307,10 @@ namespace FileBrowser
                                 }
                                 catch (Exception ex)
                                 {
-                                    MessageBoxHelper.Show(this, Strings.Decrypt(""),
+                                    MessageBoxHelper.ShowSimpleDialog(this, Strings.Decrypt(""),
                                         Strings.Decrypt(""), Strings.Decrypt(""), Strings.Decrypt("") + ex.ToString(),
                                         Strings.Decrypt(""), Strings.Decrypt(""),
-                                        DialogButtons.Ok, MessageButtons.Ok, MessageButtons.None);
+                                        DialogButtons.OK, MessageButtons.Error, MessageButtons.None);
                                 }
                             }
                         }
@@ -395,10 +395,10 @@ namespace FileBrowser
                 }
                 catch (Exception ex)
                 {
-                    MessageBoxHelper.Show(this, Strings.Decrypt(""),
+                    MessageBoxHelper.ShowSimpleDialog(this, Strings.Decrypt(""),
                         Strings.Decrypt(""), Strings.Decrypt(""), Strings.Decrypt("") + ex.ToString(),
                         Strings.Decrypt(""), Strings.Decrypt(""),
-                        DialogButtons.Ok, MessageButtons.Ok, MessageButtons.None);
+                        DialogButtons.OK, MessageButtons.Error, MessageButtons.None);
                 }
             }
         }

@@ -29,7 +29,7 @@ namespace FileBrowser
 			}
 			catch (Exception value)
 			{
-				MessageBoxHelper.Show(this, ". ", ". ", ". ", ". " + value, ". ", ". ", DialogButtons.Ok, MessageButtons.Error, MessageButtons.None);
+				MessageBoxHelper.ShowSimpleDialog(this, ". ", ". ", ". ", ". " + value, ". ", ". ", DialogButtons.OK, MessageButtons.Error, MessageButtons.None);
 			}
 		}
 
@@ -356,7 +356,7 @@ namespace FileBrowser
 				}
 				catch (Exception value)
 				{
-					MessageBoxHelper.Show(this, ". ", ". ", ". ", ". " + value, ". ", ". ", DialogButtons.Ok, MessageButtons.Error, MessageButtons.None);
+					MessageBoxHelper.ShowSimpleDialog(this, ". ", ". ", ". ", ". " + value, ". ", ". ", DialogButtons.OK, MessageButtons.Error, MessageButtons.None);
 				}
 			}
 		}
@@ -418,7 +418,7 @@ namespace FileBrowser
 		{
 			if (!suppressEvents)
 			{
-				new AboutForm().ShowDialog();
+				new SearchForm().ShowDialog();
 			}
 		}
 

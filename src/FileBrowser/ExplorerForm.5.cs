@@ -24,7 +24,7 @@ namespace FileBrowser
 			}
 			if (FolderTree.SelectedNode.FullPath.Replace(Strings.Get(""), Strings.Get("")).Contains(drivePath))
 			{
-				DialogResult dialogResult = MessageBoxHelper.Show(this, Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), DialogButtons.YesNo, MessageButtons.Third, MessageButtons.First);
+				DialogResult dialogResult = MessageBoxHelper.ShowSimpleDialog(this, Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), DialogButtons.YesNo, MessageButtons.Warning, MessageButtons.None);
 				if (dialogResult == DialogResult.Yes)
 				{
 					isCancelled = true;
@@ -44,7 +44,7 @@ namespace FileBrowser
 			{
 				return;
 			}
-			PreferencesForm preferencesForm = new PreferencesForm();
+			SettingsForm preferencesForm = new SettingsForm();
 			Hide();
 			preferencesForm.ShowDialog(this);
 			Show();
@@ -63,7 +63,7 @@ namespace FileBrowser
 			}
 			if (FolderTree.SelectedNode.FullPath.Replace(Strings.Get(""), Strings.Get("")).Contains(drivePath))
 			{
-				MessageBoxHelper.Show(this, Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), DialogButtons.Ok, MessageButtons.Third, MessageButtons.First);
+				MessageBoxHelper.ShowSimpleDialog(this, Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
 				return;
 			}
 			FolderPickerForm folderPickerForm = new FolderPickerForm();
@@ -82,7 +82,7 @@ namespace FileBrowser
 			{
 				return;
 			}
-			AboutForm aboutForm = new AboutForm();
+			SearchForm aboutForm = new SearchForm();
 			aboutForm.ShowDialog(this);
 		}
 
@@ -157,7 +157,7 @@ namespace FileBrowser
 				}
 				catch (Exception ex)
 				{
-					MessageBoxHelper.Show(this, Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get("") + ex.ToString(), Strings.Get(""), Strings.Get(""), DialogButtons.Ok, MessageButtons.Third, MessageButtons.First);
+					MessageBoxHelper.ShowSimpleDialog(this, Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get("") + ex.ToString(), Strings.Get(""), Strings.Get(""), DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
 				}
 			}
 			if (AppSettings.Default.UseXBUC)
@@ -175,7 +175,7 @@ namespace FileBrowser
 				}
 				catch (Exception ex)
 				{
-					MessageBoxHelper.Show(this, Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get("") + ex.ToString(), Strings.Get(""), Strings.Get(""), DialogButtons.Ok, MessageButtons.Third, MessageButtons.First);
+					MessageBoxHelper.ShowSimpleDialog(this, Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get("") + ex.ToString(), Strings.Get(""), Strings.Get(""), DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
 				}
 			}
 		}
@@ -203,10 +203,10 @@ namespace FileBrowser
 			string[] fileNames = GetCheckedFileNames();
 			if (fileNames == null)
 			{
-				MessageBoxHelper.Show(this, Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), DialogButtons.Ok, MessageButtons.Third, MessageButtons.First);
+				MessageBoxHelper.ShowSimpleDialog(this, Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
 				return;
 			}
-			DialogResult dialogResult = MessageBoxHelper.Show(this, Strings.Get(""), Strings.Get("") + fileNames.Length + Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), DialogButtons.YesNo, MessageButtons.Third, MessageButtons.First);
+			DialogResult dialogResult = MessageBoxHelper.ShowSimpleDialog(this, Strings.Get(""), Strings.Get("") + fileNames.Length + Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), DialogButtons.YesNo, MessageButtons.Warning, MessageButtons.None);
 			if (dialogResult != DialogResult.Yes)
 			{
 				return;
@@ -231,7 +231,7 @@ namespace FileBrowser
 				}
 				catch (Exception ex)
 				{
-					MessageBoxHelper.Show(this, Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get("") + ex.ToString(), Strings.Get(""), Strings.Get(""), DialogButtons.Ok, MessageButtons.Third, MessageButtons.First);
+					MessageBoxHelper.ShowSimpleDialog(this, Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get("") + ex.ToString(), Strings.Get(""), Strings.Get(""), DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
 				}
 			}
 			foreach (ListViewItem listViewItem in FileList.CheckedItems)

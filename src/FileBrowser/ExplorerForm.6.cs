@@ -54,11 +54,11 @@ namespace FileBrowser
 			String fsdDrivePath = AppSettings.Default.FSDDrivePath;
 			if (fsdDrivePath == MagicStrings.emptyString)
 			{
-				MessageBoxHelper.Show(this, MagicStrings.includeFSDDriveTextMissing, MagicStrings.includeFSDDriveTitle, MagicStrings.includeFSDDriveCaption, MagicStrings.emptyString, MagicStrings.includeFSDDriveSubText, MagicStrings.emptyString, DialogButtons.OK, MessageButtons.Warning, MessageButtons.Button1);
+				MessageBoxHelper.ShowSimpleDialog(this, MagicStrings.includeFSDDriveTextMissing, MagicStrings.includeFSDDriveTitle, MagicStrings.includeFSDDriveCaption, MagicStrings.emptyString, MagicStrings.includeFSDDriveSubText, MagicStrings.emptyString, DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
 				return;
 			}
 
-			DialogResult result = MessageBoxHelper.Show(this, MagicStrings.includeFSDDriveText, MagicStrings.includeFSDDriveTitle, MagicStrings.includeFSDDriveCaption, MagicStrings.emptyString, MagicStrings.includeFSDDriveSubText, MagicStrings.emptyString, DialogButtons.YesNo, MessageButtons.Warning, MessageButtons.Button1);
+			DialogResult result = MessageBoxHelper.ShowSimpleDialog(this, MagicStrings.includeFSDDriveText, MagicStrings.includeFSDDriveTitle, MagicStrings.includeFSDDriveCaption, MagicStrings.emptyString, MagicStrings.includeFSDDriveSubText, MagicStrings.emptyString, DialogButtons.YesNo, MessageButtons.Warning, MessageButtons.None);
 			if ((result == DialogResult.Yes))
 			{
 				FolderTree.BeginUpdate();
@@ -79,7 +79,7 @@ namespace FileBrowser
 				}
 				catch (Exception ex)
 				{
-					MessageBoxHelper.Show(this, MagicStrings.warningMessage, MagicStrings.addRootFolderTitle, MagicStrings.includeFSDDriveCaption, MagicStrings.readContentFromFSD + ex.ToString(), MagicStrings.emptyString, MagicStrings.emptyString, DialogButtons.OK, MessageButtons.Warning, MessageButtons.Button1);
+					MessageBoxHelper.ShowSimpleDialog(this, MagicStrings.warningMessage, MagicStrings.addRootFolderTitle, MagicStrings.includeFSDDriveCaption, MagicStrings.readContentFromFSD + ex.ToString(), MagicStrings.emptyString, MagicStrings.emptyString, DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
 				}
 				FolderTree.EndUpdate();
 			}
@@ -91,7 +91,7 @@ namespace FileBrowser
 			double totalChecked = 0;
 			foreach (ListViewItem checkedItem in FileList.CheckedItems)
 				totalChecked = totalChecked + Convert.ToDouble(Regex.Replace(checkedItem.SubItems[4].Text, @" MB", MagicStrings.emptyString), numberFormat);
-			statusBar.Text = Regex.Replace(statusBar.Text, @" Checked:  (.?)+ of", FileList.CheckedItems.Count + MagicStrings.of);
+			statusBar.Text = Regex.Replace(statusBar.Text, @" Checked:  (.?)+ of", " Checked:  " + FileList.CheckedItems.Count + MagicStrings.of);
 			statusBar.Text = Regex.Replace(statusBar.Text, @" Totaling: (.?)+ MB", MagicStrings.totaling + totalChecked.ToString("F0", numberFormat) + MagicStrings.megaByte);
 		}
 
@@ -102,7 +102,7 @@ namespace FileBrowser
 
 			if (FileList.Items.Count == 0)
 			{
-				MessageBoxHelper.Show(this, MagicStrings.finePrint, MagicStrings.export, MagicStrings.exportCaptionNoContent, MagicStrings.emptyString, MagicStrings.exportSubTextNoContent, MagicStrings.emptyString, DialogButtons.OK, MessageButtons.Warning, MessageButtons.Button1);
+				MessageBoxHelper.ShowSimpleDialog(this, MagicStrings.finePrint, MagicStrings.export, MagicStrings.exportCaptionNoContent, MagicStrings.emptyString, MagicStrings.exportSubTextNoContent, MagicStrings.emptyString, DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
 				return;
 			}
 
@@ -122,12 +122,12 @@ namespace FileBrowser
 						tw.WriteLine();
 					}
 					tw.Close();
-					MessageBoxHelper.Show(this, MagicStrings.finePrint, MagicStrings.export, MagicStrings.exportCaptionWithContent + saveDialog.FileName, MagicStrings.emptyString, MagicStrings.exportSubTextWithContent, MagicStrings.moreExportSubTextWithContent, DialogButtons.OK, MessageButtons.Warning, MessageButtons.Button1);
+					MessageBoxHelper.ShowSimpleDialog(this, MagicStrings.finePrint, MagicStrings.export, MagicStrings.exportCaptionWithContent + saveDialog.FileName, MagicStrings.emptyString, MagicStrings.exportSubTextWithContent, MagicStrings.moreExportSubTextWithContent, DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
 				}
 			}
 			catch (Exception ex)
 			{
-				MessageBoxHelper.Show(this, MagicStrings.finePrint, MagicStrings.export, MagicStrings.exportCaptionException, MagicStrings.emptyString + ex.ToString(), MagicStrings.emptyString, MagicStrings.emptyString, DialogButtons.OK, MessageButtons.Warning, MessageButtons.Button1);
+				MessageBoxHelper.ShowSimpleDialog(this, MagicStrings.finePrint, MagicStrings.export, MagicStrings.exportCaptionException, MagicStrings.emptyString + ex.ToString(), MagicStrings.emptyString, MagicStrings.emptyString, DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
 			}
 		}
 		
@@ -148,7 +148,7 @@ namespace FileBrowser
 
 				if (node.FullPath.Replace(MagicStrings.openRootFolder, MagicStrings.emptyString).Contains(drivePath))
 				{
-					DialogResult result = MessageBoxHelper.Show(this, MagicStrings.selectDriveFolderText, MagicStrings.selectDriveFolderTitle, MagicStrings.selectDriveFolderCaption, MagicStrings.selectDriveFolderDetails, MagicStrings.selectDriveFolderSubText, MagicStrings.selectDriveFolderMoreSubText, DialogButtons.YesNo, MessageButtons.Warning, MessageButtons.Button1);
+					DialogResult result = MessageBoxHelper.ShowSimpleDialog(this, MagicStrings.selectDriveFolderText, MagicStrings.selectDriveFolderTitle, MagicStrings.selectDriveFolderCaption, MagicStrings.selectDriveFolderDetails, MagicStrings.selectDriveFolderSubText, MagicStrings.selectDriveFolderMoreSubText, DialogButtons.YesNo, MessageButtons.Warning, MessageButtons.None);
 					if (result != DialogResult.Yes)
 						return;
 				}
@@ -185,6 +185,63 @@ namespace FileBrowser
 					UpdateStatus(MagicStrings.enumerateFolderStatus);
 				}
 			}
+		}
+
+		void OnFormLoad(object sender, EventArgs e)
+		{
+			PopulateRoots();
+		}
+
+		void OnTreeAfterSelect(object sender, TreeViewEventArgs e)
+		{
+			if (suppressEvents == true)
+				return;
+
+			LoadSubdirectories(e.Node);
+			if (autoLoadDone)
+			{
+				autoLoadDone = false;
+				LoadFolder(e.Node);
+			}
+		}
+
+		void OnTreeNodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+		{
+			if (e.Button == MouseButtons.Right)
+				treeContextMenu.Tag = e.Node;
+		}
+
+		private void ClearDetails()
+		{
+			TextBox[] boxes = { detailBoxOne, detailBoxTwo, detailBoxThree, detailBoxFour, detailBoxFive, detailBoxSeven, detailBoxNine,
+				detailBoxEleven, detailBoxThirteen, detailBox, attributesBox, dateBox, commentBox };
+			foreach (TextBox box in boxes)
+				box.Text = MagicStrings.emptyString;
+			preview.Image = null;
+			okButton.Enabled = false;
+			cancelButton.Enabled = false;
+		}
+
+		private static long GetDirectoryFileSize(string path)
+		{
+			long size = 0;
+			foreach (FileInfo file in new DirectoryInfo(path).GetFiles("*", SearchOption.AllDirectories))
+				size += file.Length;
+			return size;
+		}
+
+		/// <summary>
+		/// The full names of the checked files, or null when none is checked.
+		/// </summary>
+		public string[] GetCheckedFileNames()
+		{
+			if (FileList.CheckedItems.Count == 0)
+				return null;
+
+			List<string> fileNames = new List<string>();
+			foreach (ListViewItem checkedItem in FileList.CheckedItems)
+				fileNames.Add(checkedItem.Name);
+			return fileNames.ToArray();
 		}
 	}
 }

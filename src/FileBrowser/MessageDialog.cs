@@ -95,6 +95,146 @@ namespace FileBrowser {
 			InitializeComponent();
 		}
 
+		public string Title = "";
+		public string MainInstruction = "";
+		public string Content = "";
+		public string ExpandedInfo = "";
+		public string Footer = "";
+		public string VerificationText = "";
+		/// <summary>The radio buttons' texts, separated by '|'.</summary>
+		public string RadioButtons = "";
+		/// <summary>The command buttons' texts, separated by '|'.</summary>
+		public string CommandButtons = "";
+		public App.Notifications.DialogButtons Buttons = App.Notifications.DialogButtons.OK;
+		public App.Notifications.MessageButtons MainIcon = App.Notifications.MessageButtons.None;
+		public App.Notifications.MessageButtons FooterIcon = App.Notifications.MessageButtons.None;
+		/// <summary>Index of the radio button checked at first, and of the default command button.</summary>
+		public int DefaultButtonIndex = 0;
+		public int CommandButtonClickedIndex = -1;
+		System.Collections.Generic.List<System.Windows.Forms.RadioButton> radioButtonList = new System.Collections.Generic.List<System.Windows.Forms.RadioButton>();
+		System.Windows.Forms.CheckBox verificationCheckBox;
+
+		/// <summary>Index of the checked radio button, -1 when none is.</summary>
+		public int RadioButtonIndex {
+			get {
+				for(int i = 0; i < radioButtonList.Count; i++) {
+					if(radioButtonList[i].Checked) {
+						return i;
+					}
+				}
+				return -1;
+			}
+		}
+
+		public bool VerificationCheckBoxChecked {
+			get { return verificationCheckBox != null && verificationCheckBox.Checked; }
+		}
+
+		/// <summary>
+		/// Puts the texts, icons and buttons set above on the form, one below the other.
+		/// </summary>
+		public void FrmDialog_Load() {
+			this.Text = Title;
+			int left = 15;
+			int right = this.ClientSize.Width - 15;
+			if(MainIcon != App.Notifications.MessageButtons.None) {
+				System.Windows.Forms.PictureBox mainPicture = new System.Windows.Forms.PictureBox();
+				mainPicture.Image = IconImage(MainIcon);
+				mainPicture.SetBounds(15, 9, 32, 32);
+				this.Controls.Add(mainPicture);
+				left = 55;
+			}
+			captionLabel.Text = MainInstruction;
+			captionLabel.Left = left;
+			captionLabel.MaximumSize = new System.Drawing.Size(right - left, 0);
+			messageBox.Text = ExpandedInfo == "" ? Content : Content + System.Environment.NewLine + System.Environment.NewLine + ExpandedInfo;
+			messageBox.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+			messageBox.SetBounds(left, 30, right - left, 55);
+			int top = messageBox.Bottom + 8;
+			if(RadioButtons != "") {
+				string[] texts = RadioButtons.Split('|');
+				for(int i = 0; i < texts.Length; i++) {
+					System.Windows.Forms.RadioButton radio = new System.Windows.Forms.RadioButton();
+					radio.Text = texts[i];
+					radio.Checked = (i == DefaultButtonIndex);
+					radio.SetBounds(left, top, right - left, 22);
+					this.Controls.Add(radio);
+					radioButtonList.Add(radio);
+					top += 24;
+				}
+			}
+			if(CommandButtons != "") {
+				string[] texts = CommandButtons.Split('|');
+				for(int i = 0; i < texts.Length; i++) {
+					int index = i;
+					System.Windows.Forms.Button command = new System.Windows.Forms.Button();
+					command.Text = texts[i];
+					command.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+					command.SetBounds(left, top, right - left, 28);
+					command.Click += delegate {
+						CommandButtonClickedIndex = index;
+						base.DialogResult = System.Windows.Forms.DialogResult.OK;
+						this.Close();
+					};
+					this.Controls.Add(command);
+					if(i == DefaultButtonIndex) {
+						this.AcceptButton = command;
+					}
+					top += 32;
+				}
+			}
+			if(VerificationText != "") {
+				verificationCheckBox = new System.Windows.Forms.CheckBox();
+				verificationCheckBox.Text = VerificationText;
+				verificationCheckBox.SetBounds(left, top, right - left, 22);
+				this.Controls.Add(verificationCheckBox);
+				top += 26;
+			}
+			if(Footer != "") {
+				System.Windows.Forms.Label footerLabel = new System.Windows.Forms.Label();
+				footerLabel.Text = Footer;
+				if(FooterIcon != App.Notifications.MessageButtons.None) {
+					footerLabel.Image = new System.Drawing.Bitmap(IconImage(FooterIcon), 16, 16);
+					footerLabel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+					footerLabel.Padding = new System.Windows.Forms.Padding(20, 0, 0, 0);
+				}
+				footerLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+				footerLabel.SetBounds(15, top, right - 15, 22);
+				this.Controls.Add(footerLabel);
+				top += 26;
+			}
+			App.Notifications.DialogButtons b = Buttons;
+			bool showOk = b == App.Notifications.DialogButtons.OK || b == App.Notifications.DialogButtons.OKCancel;
+			bool showYesNo = b == App.Notifications.DialogButtons.YesNo || b == App.Notifications.DialogButtons.YesNoCancel;
+			bool showCancel = b == App.Notifications.DialogButtons.OKCancel || b == App.Notifications.DialogButtons.YesNoCancel
+				|| b == App.Notifications.DialogButtons.Cancel || b == App.Notifications.DialogButtons.Close;
+			System.Windows.Forms.Button[] buttons = { cancelButton, noButton, yesButton, okButton };
+			bool[] shown = { showCancel, showYesNo, showYesNo, showOk };
+			int x = right;
+			for(int i = 0; i < buttons.Length; i++) {
+				buttons[i].Visible = shown[i];
+				if(shown[i]) {
+					x -= buttons[i].Width;
+					buttons[i].Location = new System.Drawing.Point(x, top);
+					x -= 6;
+				}
+			}
+			if(showCancel) {
+				this.CancelButton = cancelButton;
+			}
+			this.ClientSize = new System.Drawing.Size(this.ClientSize.Width, top + (x < right ? 33 : 0));
+		}
+
+		static System.Drawing.Image IconImage(App.Notifications.MessageButtons icon) {
+			if(icon == App.Notifications.MessageButtons.Warning) {
+				return System.Drawing.SystemIcons.Warning.ToBitmap();
+			}
+			if(icon == App.Notifications.MessageButtons.Error) {
+				return System.Drawing.SystemIcons.Error.ToBitmap();
+			}
+			return System.Drawing.SystemIcons.Information.ToBitmap();
+		}
+
 		void MessageDialog_Load(object sender,System.EventArgs e) {
 			System.Collections.IEnumerator enumerator = this.Controls.GetEnumerator();
 			try {

@@ -46,7 +46,7 @@ namespace FileBrowser
             }
             catch (Exception ex)
             {
-                MessageBoxHelper.ShowSimpleDialog(this, "", "System Exception", "Unexpected Error!", "Please check internet connection " + ex.ToString(), "", "", DialogButtons.Critical, MessageButtons.Okay, MessageButtons.NoButton);
+                MessageBoxHelper.ShowSimpleDialog(this, "", "System Exception", "Unexpected Error!", "Please check internet connection " + ex.ToString(), "", "", DialogButtons.OK, MessageButtons.Error, MessageButtons.None);
             }
         }
     }

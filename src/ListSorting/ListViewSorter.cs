@@ -31,6 +31,34 @@ namespace ListSorting
 			sortOrder = order;
 		}
 
+		/// <summary>The comparer of each column, used on the columns' texts; null for the numeric sort.</summary>
+		private IComparer[] comparers;
+
+		/// <summary>
+		/// Sorts the list by the clicked column with that column's comparer; a second click on the
+		/// same column reverses the order.
+		/// </summary>
+		public ListViewSorter(ListView list, Type[] comparerTypes, int column, SortOrder order) : this(column, order)
+		{
+			comparers = new IComparer[comparerTypes.Length];
+			for (int i = 0; i < comparerTypes.Length; i++)
+				comparers[i] = (IComparer)Activator.CreateInstance(comparerTypes[i]);
+			list.ListViewItemSorter = this;
+			list.ColumnClick += OnColumnClick;
+		}
+
+		private void OnColumnClick(object sender, ColumnClickEventArgs e)
+		{
+			if (e.Column == sortColumn)
+				sortOrder = sortOrder == SortOrder.Ascending ? SortOrder.Descending : SortOrder.Ascending;
+			else
+			{
+				sortColumn = e.Column;
+				sortOrder = SortOrder.Ascending;
+			}
+			((ListView)sender).Sort();
+		}
+
 		/// <summary>
 		/// Numeric comparer for ListView columns
 		/// </summary>
@@ -42,6 +70,12 @@ namespace ListSorting
 
 			if (((ListViewItem)y).SubItems.Count <= sortColumn)
 				return sortOrder == SortOrder.Ascending ? -1 : 1;
+
+			if (comparers != null)
+			{
+				int result = comparers[sortColumn].Compare(((ListViewItem)x).SubItems[sortColumn].Text, ((ListViewItem)y).SubItems[sortColumn].Text);
+				return sortOrder == SortOrder.Ascending ? result : -result;
+			}
 
 			long xx;
 			long yy;

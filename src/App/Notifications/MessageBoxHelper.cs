@@ -259,7 +259,7 @@ namespace App.Notifications
 			}
 			else
 			{
-				using (MessageDialogForm CustomTaskDialog = new MessageDialogForm())
+				using (FileBrowser.MessageDialog CustomTaskDialog = new FileBrowser.MessageDialog())
 				{
 					CustomTaskDialog.Title = title;
 					CustomTaskDialog.MainInstruction = instruction;

@@ -1,0 +1,9 @@
+namespace l
+{
+    /// <summary>
+    /// The list of content files in the main window.
+    /// </summary>
+    public class FileListView : System.Windows.Forms.ListView
+    {
+    }
+}
