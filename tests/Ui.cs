@@ -65,7 +65,7 @@ namespace FileBrowser.Tests
             {
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form is T && form.Visible)
+                    if (form is T && form.Visible && form.Modal)
                     {
                         timer.Dispose();
                         act((T)form);
