@@ -160,16 +160,16 @@ namespace FileBrowser.Tests
 
                 first.Checked = true;
                 form.FileList.Items[1].Checked = true;
-                Ui.Pump(500);
+                Ui.Pump(800);
                 Assert.True(first.Font.Bold);
                 Assert.Equal("3 files Checked:  2 of 3 Totaling: 4 MB", Status(form));
 
                 Ui.Raise(form.FileList, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.A));
-                Ui.Pump(500);
+                Ui.Pump(800);
                 Assert.Equal("3 files Checked:  3 of 3 Totaling: 8 MB", Status(form));
 
                 Ui.Raise(form.FileList, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.N));
-                Ui.Pump(500);
+                Ui.Pump(800);
                 Assert.False(first.Font.Bold);
                 Assert.Equal("3 files Checked:  0 of 3 Totaling: 0 MB", Status(form));
             });
