@@ -7,13 +7,10 @@ namespace App.Errors
     /// </summary>
     public abstract class DateFormatBase
     {
-        private CultureInfo parsingCulture = CultureInfo.InvariantCulture;
-
         /// <summary>The culture the listing's dates are parsed in.</summary>
-        public CultureInfo ParsingCulture
+        protected CultureInfo ParsingCulture
         {
-            get { return parsingCulture; }
-            set { parsingCulture = value; }
+            get { return CultureInfo.InvariantCulture; }
         }
 
         public abstract bool TimeIncludesSeconds { get; }

@@ -7,7 +7,6 @@ namespace App.Errors
     /// </summary>
     public class TimeEntry
     {
-        private int kind;
         private string raw;
         private string name;
         private long size;
@@ -15,20 +14,14 @@ namespace App.Errors
         private DateTime lastModified;
         private string owner;
 
-        /// <param name="kind">The listing kind of the parser that read the entry.</param>
+        /// <param name="kind">The listing kind of the parser that read the entry; not kept.</param>
         public TimeEntry(int kind, string raw, string name, long size, bool isFolder, ref DateTime lastModified)
         {
-            this.kind = kind;
             this.raw = raw;
             this.name = name;
             this.size = size;
             this.isFolder = isFolder;
             this.lastModified = lastModified;
-        }
-
-        public int Kind
-        {
-            get { return kind; }
         }
 
         public string Raw

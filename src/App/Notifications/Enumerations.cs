@@ -44,7 +44,6 @@ namespace App.Notifications
     /// </summary>
     public enum IconSet
     {
-        None = 0,
         Warning = 0xFFFF,
         Error = 0xFFFE,
         Information = 0xFFFD
