@@ -191,15 +191,18 @@ namespace FileBrowser {
 				top += 26;
 			}
 			if(Footer != "") {
+				int footerLeft = 15;
+				if(FooterIcon != App.Notifications.MessageButtons.None) {
+					System.Windows.Forms.PictureBox footerPicture = new System.Windows.Forms.PictureBox();
+					footerPicture.Image = new System.Drawing.Bitmap(IconImage(FooterIcon), 16, 16);
+					footerPicture.SetBounds(15, top + 3, 16, 16);
+					this.Controls.Add(footerPicture);
+					footerLeft = 37;
+				}
 				System.Windows.Forms.Label footerLabel = new System.Windows.Forms.Label();
 				footerLabel.Text = Footer;
-				if(FooterIcon != App.Notifications.MessageButtons.None) {
-					footerLabel.Image = new System.Drawing.Bitmap(IconImage(FooterIcon), 16, 16);
-					footerLabel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-					footerLabel.Padding = new System.Windows.Forms.Padding(20, 0, 0, 0);
-				}
 				footerLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-				footerLabel.SetBounds(15, top, right - 15, 22);
+				footerLabel.SetBounds(footerLeft, top, right - footerLeft, 22);
 				this.Controls.Add(footerLabel);
 				top += 26;
 			}
