@@ -213,10 +213,10 @@ namespace FileBrowser
 
 		private void ClearDetails()
 		{
-			TextBox[] boxes = { detailBoxOne, detailBoxTwo, detailBoxThree, detailBoxFour, detailBoxFive, detailBoxSeven, detailBoxNine,
-				detailBoxEleven, detailBoxThirteen, detailBox, attributesBox, dateBox, commentBox };
-			foreach (TextBox box in boxes)
-				box.Text = MagicStrings.emptyString;
+			// Every text box of the details pane, as InitializeComponent put them there
+			foreach (Control control in propertiesLayout.Controls)
+				if (control is TextBox)
+					control.Text = MagicStrings.emptyString;
 			preview.Image = null;
 			okButton.Enabled = false;
 			cancelButton.Enabled = false;
