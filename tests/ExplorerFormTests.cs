@@ -131,19 +131,22 @@ namespace FileBrowser.Tests
             Ui.Run(() =>
             {
                 ExplorerForm form = Open(TempFolder());
-                AddItem(form, "/x/one", "Alpha", "1");
-                AddItem(form, "/x/two", "Beta", "1");
-                AddItem(form, "/x/three", "Alphabet", "1");
+                AddItem(form, "/x/ash.bin", "Ashes", "1").SubItems[2].Text = "Ashes Of Rome";
+                AddItem(form, "/x/dune.bin", "Dune Racer", "1");
+                AddItem(form, "/x/storm.bin", "Storm", "1");
                 ToolStripTextBox filter = Ui.Field<ToolStripTextBox>(form, "pathTextBox");
 
-                Menu(form, "Find").PerformClick();
-                filter.Text = "alpha";
-                Ui.Raise(filter.TextBox, "OnKeyDown", new KeyEventArgs(Keys.Return));
-                Assert.Equal(new[] { "one", "three" }, form.FileList.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t.Length).ToArray());
+                foreach (string text in new[] { "rome", "no such game" })
+                {
+                    Menu(form, "Find").PerformClick();
+                    filter.Text = text;
+                    Ui.Raise(filter.TextBox, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                    Assert.Equal(text == "rome" ? new[] { "ash.bin" } : new string[0], form.FileList.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
 
-                Menu(form, "Clear filter").PerformClick();
-                Assert.Equal(3, form.FileList.Items.Count);
-                Assert.Equal("/x/two", form.FileList.Items.Cast<ListViewItem>().Single(i => i.Text == "two").Name);
+                    Menu(form, "Clear filter").PerformClick();
+                    Assert.Equal(new[] { "ash.bin", "dune.bin", "storm.bin" }, form.FileList.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t).ToArray());
+                }
+                Assert.Equal("/x/dune.bin", form.FileList.Items.Cast<ListViewItem>().Single(i => i.Text == "dune.bin").Name);
             });
         }
 

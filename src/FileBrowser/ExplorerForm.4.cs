@@ -1,5 +1,6 @@
 using App.Notifications;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -383,14 +384,14 @@ namespace FileBrowser
 				this.FileList.BeginUpdate();
 				ExplorerForm.listSorter.SortEnabled = false;
 				string text = this.pathTextBox.Text.ToUpper();
-				foreach (ListViewItem listViewItem in this.fileList.Items)
+				foreach (ListViewItem listViewItem in new ArrayList(this.fileList.Items))
 				{
 					ListViewItem listViewItem2 = (ListViewItem)listViewItem.Clone();
 					listViewItem2.Name = listViewItem.Name;
 					this.FileList.Items.Add(listViewItem2);
 					this.fileList.Items.Remove(listViewItem);
 				}
-				foreach (ListViewItem listViewItem3 in this.FileList.Items)
+				foreach (ListViewItem listViewItem3 in new ArrayList(this.FileList.Items))
 				{
 					if (!listViewItem3.SubItems[1].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[8].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[2].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[9].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[3].Text.ToUpper().Contains(text))
 					{
@@ -431,7 +432,7 @@ namespace FileBrowser
 			this.pathTextBox.Text = ". ";
 			this.FileList.BeginUpdate();
 			ExplorerForm.listSorter.SortEnabled = false;
-			foreach (ListViewItem listViewItem in this.fileList.Items)
+			foreach (ListViewItem listViewItem in new ArrayList(this.fileList.Items))
 			{
 				ListViewItem listViewItem2 = (ListViewItem)listViewItem.Clone();
 				listViewItem2.Name = listViewItem.Name;
