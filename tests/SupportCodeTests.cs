@@ -38,19 +38,21 @@ namespace FileBrowser.Tests
         }
 
         [Fact]
-        public void RollingFileAppenderRollsOverPastMaxFileSize()
+        public void RollingFileAppenderRollsOverPastMaxFileSizeAndKeepsItsBackups()
         {
             string path = Path.GetTempFileName();
             RollingFileAppender appender = new RollingFileAppender(path, 1000);
-            string line = new string('x', 600);
-            for (int i = 0; i < 10; i++)
-                appender.Log(line);
+            appender.MaxSizeRollBackups = 2;
+            // A size check every nine lines of 600 characters: three rollovers
+            for (int i = 1; i <= 30; i++)
+                appender.Log(string.Format("{0,600}", i));
             appender.Close();
 
-            // The full file was moved aside and a new one begun
-            Assert.True(File.Exists(path + ","));
-            Assert.True(new FileInfo(path + ",").Length > 1000);
-            Assert.True(new FileInfo(path).Length < new FileInfo(path + ",").Length);
+            // Each full file was moved to backup 1, the one before to backup 2, the oldest deleted
+            Assert.Equal("10", File.ReadAllLines(path + ".2")[0].Trim());
+            Assert.Equal("19", File.ReadAllLines(path + ".1")[0].Trim());
+            Assert.Equal(new[] { "28", "29", "30" }, Array.ConvertAll(File.ReadAllLines(path), l => l.Trim()));
+            Assert.False(File.Exists(path + ".3"));
         }
 
         [Fact]
@@ -73,6 +75,7 @@ namespace FileBrowser.Tests
             TimeEntry empty = parser.Parse("owner .Ŏɇ͌ nothing");
             Assert.Equal("nothing", empty.Name);
             Assert.Equal(0, empty.Size);
+            Assert.Null(parser.Parse("owner .Ŏɇ͌"));
 
             Assert.Null(parser.Parse("owner 10 day"));
             Assert.Null(parser.Parse("   "));

@@ -130,7 +130,7 @@ namespace FileBrowser
             statusBar.Text = Strings.Decrypt("");
             progressBar.Minimum = 0;
             progressBar.Maximum = files.Length;
-            progressBar.Maximum = progressBar.Maximum * files.Length;
+            progressBar.Maximum = (int)Math.Min((long)progressBar.Maximum * files.Length, int.MaxValue);
             progressBar.Value = progressBar.Maximum / files.Length;
             lastUpdateTicks = 0;
 
@@ -141,14 +141,17 @@ namespace FileBrowser
                 if (cancelRequested)
                 {
                     FileList.Items.Clear();
+                    FileList.ShowGroups = showGroups;
+                    listSorter.SortEnabled = true;
                     FileList.EndUpdate();
                     Cursor = Cursors.Default;
 
-                    if (databaseReady)
+                    if (connection != null)
                     {
                         try
                         {
-                            reader.Close();
+                            if (reader != null)
+                                reader.Close();
                             connection.Close();
                         }
                         catch (Exception ex)
@@ -294,6 +297,8 @@ namespace FileBrowser
                                 {
                                     if (databaseReady)
                                     {
+                                        reader.Close();
+                                        command.Dispose();
                                         command = new SQLiteCommand(Strings.Decrypt("") +
                                             file.Name.Replace(Strings.Decrypt("&"), Strings.Decrypt("^Ħ")) + Strings.Decrypt("$ĮȦ") + package.InternalFilename.Replace(Strings.Decrypt("&"), Strings.Decrypt("^Ħ"))
                                             + Strings.Decrypt("") + targetPath + Strings.Decrypt(""), connection);
@@ -386,11 +391,12 @@ namespace FileBrowser
             progressBar.Value = 0;
             suppressEvents = false;
 
-            if (databaseReady)
+            if (connection != null)
             {
                 try
                 {
-                    reader.Close();
+                    if (reader != null)
+                        reader.Close();
                     connection.Close();
                 }
                 catch (Exception ex)

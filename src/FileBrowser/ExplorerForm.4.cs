@@ -21,7 +21,7 @@ namespace FileBrowser
 			{
 				string[] array = new string[]
 				{
-					this.FolderTree.SelectedNode.FullPath.Replace(". /", string.Empty)
+					((TreeNode)e.Item).FullPath.Replace(". /", string.Empty)
 				};
 				if (array != null)
 				{
@@ -58,6 +58,7 @@ namespace FileBrowser
 							byte[] bytes = binaryReader.ReadBytes(3);
 							if (BitConverter.ToString(bytes).Replace(",", string.Empty) == ". ")
 							{
+								memoryStream.Position = 0L;
 								Image image = Image.FromStream(memoryStream);
 								this.preview.Image = image;
 							}
@@ -280,6 +281,7 @@ namespace FileBrowser
 			catch (Exception)
 			{
 				this.detailBoxThree.Text = ". ";
+				this.Cursor = Cursors.Default;
 			}
 		}
 
@@ -370,6 +372,7 @@ namespace FileBrowser
 				this.Hide();
 				settingsForm.ShowDialog(this);
 				base.Show();
+				settingsForm.Dispose();
 			}
 		}
 

@@ -48,6 +48,7 @@ namespace FileBrowser
 			Hide();
 			preferencesForm.ShowDialog(this);
 			Show();
+			preferencesForm.Dispose();
 		}
 
 		private void OnPickFolderClick(object sender, EventArgs e)
@@ -231,6 +232,8 @@ namespace FileBrowser
 				}
 				catch (Exception ex)
 				{
+					// The file stays, and so does its item: unchecked, it is not removed below
+					FileList.Items[fileName].Checked = false;
 					MessageBoxHelper.ShowSimpleDialog(this, Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get("") + ex.ToString(), Strings.Get(""), Strings.Get(""), DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
 				}
 			}
@@ -275,6 +278,7 @@ namespace FileBrowser
 			{
 				return;
 			}
+			Font oldFont = e.Item.Font;
 			if (e.Item.Checked)
 			{
 				e.Item.Font = new Font(e.Item.Font, FontStyle.Bold);
@@ -283,6 +287,9 @@ namespace FileBrowser
 			{
 				e.Item.Font = new Font(e.Item.Font, FontStyle.Regular);
 			}
+			// The font the item had from the list itself is the list's, and stays
+			if (oldFont != FileList.Font)
+				oldFont.Dispose();
 			refreshTimer.Stop();
 			refreshTimer.Start();
 		}

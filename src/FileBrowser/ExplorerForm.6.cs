@@ -113,15 +113,17 @@ namespace FileBrowser
 				DialogResult result = saveDialog.ShowDialog();
 				if (result == DialogResult.OK)
 				{
-					StreamWriter tw = new StreamWriter(saveDialog.FileName);
-					tw.Write(MagicStrings.exportColumnHeader);
-					foreach (ListViewItem itemRow in FileList.Items)
+					using (StreamWriter tw = new StreamWriter(saveDialog.FileName))
 					{
-						foreach (ListViewItem.ListViewSubItem itemColumn in itemRow.SubItems)
-							tw.Write(MagicStrings.tab + itemColumn.Text.Replace(MagicStrings.newLine, MagicStrings.space) + MagicStrings.tab);
-						tw.WriteLine();
+						tw.Write(MagicStrings.exportColumnHeader);
+						foreach (ListViewItem itemRow in FileList.Items)
+						{
+							foreach (ListViewItem.ListViewSubItem itemColumn in itemRow.SubItems)
+								tw.Write(MagicStrings.tab + itemColumn.Text.Replace(MagicStrings.newLine, MagicStrings.space) + MagicStrings.tab);
+							tw.WriteLine();
+						}
+						tw.Close();
 					}
-					tw.Close();
 					MessageBoxHelper.ShowSimpleDialog(this, MagicStrings.finePrint, MagicStrings.export, MagicStrings.exportCaptionWithContent + saveDialog.FileName, MagicStrings.emptyString, MagicStrings.exportSubTextWithContent, MagicStrings.moreExportSubTextWithContent, DialogButtons.OK, MessageButtons.Warning, MessageButtons.None);
 				}
 			}
@@ -171,7 +173,16 @@ namespace FileBrowser
 			while (pendingFolders.Count > 0)
 			{
 				path = pendingFolders.Dequeue();
-				string[] entries = Directory.GetFiles(path, searchPattern);
+				string[] entries;
+				try
+				{
+					entries = Directory.GetFiles(path, searchPattern);
+				}
+				catch (UnauthorizedAccessException)
+				{
+					// A folder the user may not read is passed over, and the others still listed
+					continue;
+				}
 				for (int i = 0; i < entries.Length; i++)
 				{
 					yield return entries[i];

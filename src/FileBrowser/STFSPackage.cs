@@ -237,6 +237,7 @@ namespace FileBrowser
 			this.licenseSlots = licenseSlots;
 			this.thumbnail = thumbnail;
 			this.tuVersion = tuVersion;
+			this.packageType = packageType;
 		}
 
 

@@ -42,7 +42,7 @@ namespace FileBrowser
         {
             try
             {
-                System.Diagnostics.Process.Start("http://", "" + AppSettings.Default.FTPserver + "");
+                System.Diagnostics.Process.Start("http://" + AppSettings.Default.FTPserver);
             }
             catch (Exception ex)
             {

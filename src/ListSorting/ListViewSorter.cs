@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 
@@ -77,18 +78,13 @@ namespace ListSorting
 				return sortOrder == SortOrder.Ascending ? result : -result;
 			}
 
-			long xx;
-			long yy;
+			decimal xx;
+			decimal yy;
+			string notNumber = @"[^\d" + Regex.Escape(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator) + "-]";
 
-			try
-			{
-				xx = Convert.ToInt64(Regex.Replace(((ListViewItem)x).SubItems[sortColumn].Text, @"[^\d]", ""));
-				yy = Convert.ToInt64(Regex.Replace(((ListViewItem)y).SubItems[sortColumn].Text, @"[^\d]", ""));
-			}
-            catch
-            {
-                return 0;
-            }
+			// The sign, digits and decimal point of each text; a text that is no number counts as 0
+			Decimal.TryParse(Regex.Replace(((ListViewItem)x).SubItems[sortColumn].Text, notNumber, ""), NumberStyles.Number, NumberFormatInfo.CurrentInfo, out xx);
+			Decimal.TryParse(Regex.Replace(((ListViewItem)y).SubItems[sortColumn].Text, notNumber, ""), NumberStyles.Number, NumberFormatInfo.CurrentInfo, out yy);
 
 			return sortOrder == SortOrder.Ascending ? xx.CompareTo(yy) : yy.CompareTo(xx);
 		}

@@ -81,7 +81,7 @@ namespace App.Errors
             if (vars.Length <= 0)
                 return null;
 
-            if (vars.Length >= 2 && vars[1].Equals(EMPTY_ENTRY_MARKER))
+            if (vars.Length >= 3 && vars[1].Equals(EMPTY_ENTRY_MARKER))
             {
                 DateTime noDate = DateTime.MinValue;
                 TimeEntry emptyEntry = new TimeEntry(3, line, vars[2], 0L, false, ref noDate);

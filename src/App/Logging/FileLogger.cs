@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 
 
 namespace App.Logging
@@ -28,6 +29,7 @@ namespace App.Logging
             get { return fileName; }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public virtual void Log(string s)
         {
             if (isClosed)
@@ -41,6 +43,7 @@ namespace App.Logging
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public virtual void Log(Exception e)
         {
             if (isClosed)
@@ -50,11 +53,12 @@ namespace App.Logging
             else
             {
                 writer.WriteLine(e.GetType().FullName + ": " + e.Message);
-                writer.WriteLine(e.StackTrace.ToString());
+                writer.WriteLine(e.StackTrace);
                 writer.Flush();
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public virtual void Close()
         {
             isClosed = true;

@@ -66,7 +66,7 @@ namespace App.Logging
 		{
 			get
 			{
-				if (_arguments != null)
+				if (_arguments != null && _arguments.Length > 0)
 					return string.Format(_text, _arguments);
 				else
 					return _text;

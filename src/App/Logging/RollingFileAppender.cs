@@ -88,7 +88,7 @@ namespace App.Logging
 			if (_maxSizeRollBackups > 0)
 			{
 				// roll over backup file name
-				target = new FileInfo(FileName + "/" + _maxSizeRollBackups);
+				target = new FileInfo(FileName + "." + _maxSizeRollBackups);
 
 				// roll over if needed backup files
 				if (target.Exists)
@@ -102,12 +102,12 @@ namespace App.Logging
 					next_index--)
 				{
 					FileInfo currFile =
-						new FileInfo(FileName + "/" + next_index);
+						new FileInfo(FileName + "." + next_index);
 					if (currFile.Exists)
-						currFile.MoveTo(FileName + "/" + (next_index + 1));
+						currFile.MoveTo(FileName + "." + (next_index + 1));
 				}
 
-				file.MoveTo(FileName + ",");
+				file.MoveTo(FileName + "." + 1);
 			}
 			else
 			{

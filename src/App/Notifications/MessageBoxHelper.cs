@@ -227,7 +227,7 @@ namespace App.Notifications
 				tdTaskDialog.ExpandFooterArea = false;
 				tdTaskDialog.PositionRelativeToWindow = true;
 				tdTaskDialog.RightToLeftLayout = false;
-				tdTaskDialog.NoDefaultRadioButton = false;
+				tdTaskDialog.NoDefaultRadioButton = (radioButtons != string.Empty && defaultIndex == -1);
 				tdTaskDialog.CanBeMinimized = false;
 				tdTaskDialog.ShowMarqueeProgressBar = false;
 				tdTaskDialog.UseCommandLinks = (commandButtons != string.Empty);
