@@ -23,7 +23,7 @@ namespace FileBrowser
             this.pathTextBox = new ToolStripTextBox();
             this.mainSplitter = new SplitContainer();
             this.FolderTree = new TreeView();
-            this.FileList = new l.FileListView();
+            this.FileList = new FileListView();
             this.fileList = new ListView();
             this.propertiesGroup = new GroupBox();
             this.propertiesLayout = new TableLayoutPanel();

@@ -20,7 +20,7 @@ namespace FileBrowser
         /// Public so other classes can reach the list directly. It is a separate field from the
         /// private fileList below, and the two must not be confused when wiring events.
         /// </summary>
-        public l.FileListView FileList;
+        public FileListView FileList;
         private System.Windows.Forms.ColumnHeader nameHeader;
         private System.Windows.Forms.ColumnHeader sizeHeader;
         private System.Windows.Forms.ColumnHeader typeHeader;

@@ -1,4 +1,4 @@
-namespace l
+namespace FileBrowser
 {
     /// <summary>
     /// The list of content files in the main window.
