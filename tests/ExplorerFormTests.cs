@@ -22,7 +22,7 @@ namespace FileBrowser.Tests
         /// <summary>Starts the main window as Program.Main does, with the folder on the command line.</summary>
         internal static ExplorerForm Open(string folder)
         {
-            typeof(ExplorerForm).GetField("isCancelled", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            typeof(ExplorerForm).GetField("scanSubfolders", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             Ui.Answer = "okButton";
             ExplorerForm.DefaultHomePath = folder;
             ExplorerForm form = new ExplorerForm();
@@ -117,9 +117,9 @@ namespace FileBrowser.Tests
                 Assert.Equal(Cursors.Default, form.Cursor);
 
                 // The scan of a folder tree: its menu item stops at a hidden string (Replace of ""),
-                // so the scan's flag is set here as ConfirmDeleteNode sets it
+                // so the scan's flag is set here as OnScanFolderTreeClick sets it
                 Assert.Throws<ArgumentException>(() => Menu(form, "Scan folder tree").PerformClick());
-                typeof(ExplorerForm).GetField("isCancelled", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+                typeof(ExplorerForm).GetField("scanSubfolders", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
                 form.LoadFolder(form.FolderTree.Nodes[0]);
                 Assert.StartsWith("0{ŊȬͿҹؿ:", Status(form));
             });
@@ -134,7 +134,7 @@ namespace FileBrowser.Tests
                 AddItem(form, "/x/ash.bin", "Ashes", "1").SubItems[2].Text = "Ashes Of Rome";
                 AddItem(form, "/x/dune.bin", "Dune Racer", "1");
                 AddItem(form, "/x/storm.bin", "Storm", "1");
-                ToolStripTextBox filter = Ui.Field<ToolStripTextBox>(form, "pathTextBox");
+                ToolStripTextBox filter = Ui.Field<ToolStripTextBox>(form, "filterTextBox");
 
                 foreach (string text in new[] { "rome", "no such game" })
                 {

@@ -11,7 +11,7 @@ namespace FileBrowser
 {
 	public partial class ExplorerForm : Form
 	{
-		private void ConfirmDeleteNode(object sender, EventArgs e)
+		private void OnScanFolderTreeClick(object sender, EventArgs e)
 		{
 			if (suppressEvents)
 			{
@@ -27,13 +27,13 @@ namespace FileBrowser
 				DialogResult dialogResult = MessageBoxHelper.ShowSimpleDialog(this, Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), Strings.Get(""), DialogButtons.YesNo, MessageButtons.Warning, MessageButtons.None);
 				if (dialogResult == DialogResult.Yes)
 				{
-					isCancelled = true;
+					scanSubfolders = true;
 					LoadFolder(FolderTree.SelectedNode);
 				}
 			}
 			else
 			{
-				isCancelled = true;
+				scanSubfolders = true;
 				LoadFolder(FolderTree.SelectedNode);
 			}
 		}
@@ -138,8 +138,8 @@ namespace FileBrowser
 			{
 				return;
 			}
-			string text = attributesBox.Text;
-			if (text == null || attributesBox.TextLength != 8)
+			string text = mediaIdBox.Text;
+			if (text == null || mediaIdBox.TextLength != 8)
 			{
 				return;
 			}
@@ -147,13 +147,13 @@ namespace FileBrowser
 			{
 				try
 				{
-					if (attributesBox.Text != Strings.Get(""))
+					if (mediaIdBox.Text != Strings.Get(""))
 					{
-						Process.Start(Strings.Get("") + attributesBox.Text);
+						Process.Start(Strings.Get("") + mediaIdBox.Text);
 					}
 					else
 					{
-						Process.Start(Strings.Get("") + detailBoxEleven.Text);
+						Process.Start(Strings.Get("") + titleIdBox.Text);
 					}
 				}
 				catch (Exception ex)
@@ -165,13 +165,13 @@ namespace FileBrowser
 			{
 				try
 				{
-					if (attributesBox.Text != Strings.Get(""))
+					if (mediaIdBox.Text != Strings.Get(""))
 					{
-						Process.Start(Strings.Get("") + attributesBox.Text);
+						Process.Start(Strings.Get("") + mediaIdBox.Text);
 					}
 					else
 					{
-						Process.Start(Strings.Get("") + Regex.Replace(detailBoxThree.Text, Strings.Get(""), Strings.Get("")));
+						Process.Start(Strings.Get("") + Regex.Replace(gameBox.Text, Strings.Get(""), Strings.Get("")));
 					}
 				}
 				catch (Exception ex)
@@ -187,12 +187,12 @@ namespace FileBrowser
 			{
 				return;
 			}
-			string text = detailBoxEleven.Text;
-			if (text == null || detailBoxEleven.TextLength != 8)
+			string text = titleIdBox.Text;
+			if (text == null || titleIdBox.TextLength != 8)
 			{
 				return;
 			}
-			Process.Start(Strings.Get("") + detailBoxEleven.Text);
+			Process.Start(Strings.Get("") + titleIdBox.Text);
 		}
 
 		private void OnDeleteSelectedClick(object sender, EventArgs e)

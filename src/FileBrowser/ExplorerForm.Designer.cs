@@ -18,32 +18,32 @@ namespace FileBrowser
             this.exportItem = new ToolStripMenuItem("Export list...", null, this.ExportListToFile);
             this.deleteItem = new ToolStripMenuItem("Delete checked files", null, this.OnDeleteSelectedClick);
             this.exitItem = new ToolStripMenuItem("Exit", null, this.ExitMenuItem_Click);
-            this.helpButton = new ToolStripButton("About", null, this.OnAboutClick);
+            this.aboutButton = new ToolStripButton("About", null, this.OnAboutClick);
             this.filterLabel = new ToolStripLabel("Filter:");
-            this.pathTextBox = new ToolStripTextBox();
+            this.filterTextBox = new ToolStripTextBox();
             this.mainSplitter = new SplitContainer();
             this.FolderTree = new TreeView();
             this.FileList = new FileListView();
-            this.fileList = new ListView();
+            this.filteredOutList = new ListView();
             this.propertiesGroup = new GroupBox();
             this.propertiesLayout = new TableLayoutPanel();
             this.preview = new PictureBox();
-            this.detailBoxOne = new TextBox();
-            this.detailBoxTwo = new TextBox();
-            this.detailBoxThree = new TextBox();
-            this.detailBoxFour = new TextBox();
-            this.detailBoxFive = new TextBox();
-            this.detailBoxSeven = new TextBox();
-            this.detailBoxNine = new TextBox();
-            this.detailBoxEleven = new TextBox();
-            this.detailBoxThirteen = new TextBox();
-            this.detailBox = new TextBox();
-            this.attributesBox = new TextBox();
-            this.dateBox = new TextBox();
-            this.commentBox = new TextBox();
-            this.kindCombo = new ComboBox();
-            this.okButton = new Button();
-            this.cancelButton = new Button();
+            this.descriptionBox = new TextBox();
+            this.titleBox = new TextBox();
+            this.gameBox = new TextBox();
+            this.targetPathBox = new TextBox();
+            this.internalNameBox = new TextBox();
+            this.consoleIdBox = new TextBox();
+            this.contentTypeBox = new TextBox();
+            this.titleIdBox = new TextBox();
+            this.deviceIdBox = new TextBox();
+            this.packageTypeBox = new TextBox();
+            this.mediaIdBox = new TextBox();
+            this.licenseBox = new TextBox();
+            this.lockedBox = new TextBox();
+            this.licenseSlotCombo = new ComboBox();
+            this.mediaIdLookupButton = new Button();
+            this.titleIdLookupButton = new Button();
             this.statusBar = new StatusBar();
             this.progressBar = new ProgressBar();
             this.treeContextMenu = new ContextMenuStrip(this.components);
@@ -56,7 +56,7 @@ namespace FileBrowser
             // Tool strip: the menus, the About button and the filter box
             this.fileMenuButton.DropDownItems.AddRange(new ToolStripItem[] {
                 this.refreshItem,
-                new ToolStripMenuItem("Scan folder tree", null, this.ConfirmDeleteNode),
+                new ToolStripMenuItem("Scan folder tree", null, this.OnScanFolderTreeClick),
                 new ToolStripSeparator(),
                 this.exportItem,
                 new ToolStripMenuItem("Copy checked files to folder...", null, this.OnPickFolderClick),
@@ -76,11 +76,11 @@ namespace FileBrowser
             helpMenuButton.DropDownItems.AddRange(new ToolStripItem[] {
                 new ToolStripMenuItem("Help", null, this.OnHelpClick),
                 new ToolStripMenuItem("About", null, this.AboutMenuItem_Click) });
-            this.pathTextBox.TextBox.MinimumSize = new Size(200, 0);
-            this.pathTextBox.KeyDown += this.PathTextBox_KeyDown;
+            this.filterTextBox.TextBox.MinimumSize = new Size(200, 0);
+            this.filterTextBox.KeyDown += this.FilterTextBox_KeyDown;
             this.toolStrip.Items.AddRange(new ToolStripItem[] {
                 this.fileMenuButton, this.editMenuButton, toolsMenuButton, helpMenuButton,
-                new ToolStripSeparator(), this.helpButton, new ToolStripSeparator(), this.filterLabel, this.pathTextBox });
+                new ToolStripSeparator(), this.aboutButton, new ToolStripSeparator(), this.filterLabel, this.filterTextBox });
 
             // Image lists: blank placeholders for the indexes the tree and the list use
             this.smallIcons.ImageSize = new Size(16, 16);
@@ -104,7 +104,7 @@ namespace FileBrowser
             this.FolderTree.BeforeCollapse += this.OnTreeBeforeCollapse;
             this.FolderTree.ItemDrag += this.FolderTree_ItemDrag;
 
-            // File list: ten columns and six groups; fileList holds the items the filter hides
+            // File list: ten columns and six groups; filteredOutList holds the items the filter hides
             this.FileList.Dock = DockStyle.Fill;
             this.FileList.CheckBoxes = true;
             this.FileList.FullRowSelect = true;
@@ -120,12 +120,12 @@ namespace FileBrowser
             this.FileList.ItemSelectionChanged += this.FileList_ItemSelectionChanged;
             this.FileList.ItemChecked += this.OnItemChecked;
             this.FileList.KeyDown += this.FileList_KeyDown;
-            this.fileList.KeyDown += this.OnListKeyDown;
+            this.filteredOutList.KeyDown += this.OnListKeyDown;
 
             // Details pane: the boxes with their captions, the two look-up buttons, the preview
-            TextBox[] boxes = { this.detailBoxThree, this.detailBoxTwo, this.detailBoxOne, this.detailBoxEleven, this.attributesBox,
-                this.detailBoxNine, this.detailBox, this.detailBoxSeven, this.detailBoxThirteen, this.detailBoxFour, this.detailBoxFive,
-                this.commentBox, this.dateBox };
+            TextBox[] boxes = { this.gameBox, this.titleBox, this.descriptionBox, this.titleIdBox, this.mediaIdBox,
+                this.contentTypeBox, this.packageTypeBox, this.consoleIdBox, this.deviceIdBox, this.targetPathBox, this.internalNameBox,
+                this.lockedBox, this.licenseBox };
             string[] captions = { "Game", "Title", "Description", "Title ID", "Media ID", "Content type", "Package type", "Console ID",
                 "Device ID", "Target path", "Internal name", "Locked", "License" };
             this.propertiesLayout.Dock = DockStyle.Fill;
@@ -142,21 +142,21 @@ namespace FileBrowser
                 this.propertiesLayout.Controls.Add(new Label { Text = captions[i], AutoSize = true, Anchor = AnchorStyles.Left });
                 this.propertiesLayout.Controls.Add(boxes[i]);
             }
-            this.kindCombo.Items.AddRange(new object[] { "0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14", "15" });
-            this.kindCombo.Dock = DockStyle.Fill;
-            this.kindCombo.SelectedIndexChanged += this.KindCombo_SelectedIndexChanged;
+            this.licenseSlotCombo.Items.AddRange(new object[] { "0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14", "15" });
+            this.licenseSlotCombo.Dock = DockStyle.Fill;
+            this.licenseSlotCombo.SelectedIndexChanged += this.LicenseSlotCombo_SelectedIndexChanged;
             this.propertiesLayout.Controls.Add(new Label { Text = "License slot", AutoSize = true, Anchor = AnchorStyles.Left });
-            this.propertiesLayout.Controls.Add(this.kindCombo);
-            this.okButton.Text = "Look up media ID";
-            this.okButton.AutoSize = true;
-            this.okButton.Enabled = false;
-            this.okButton.Click += this.OnOpenPrimaryLinkClick;
-            this.cancelButton.Text = "Look up title ID";
-            this.cancelButton.AutoSize = true;
-            this.cancelButton.Enabled = false;
-            this.cancelButton.Click += this.OnOpenSecondaryLinkClick;
-            this.propertiesLayout.Controls.Add(this.okButton);
-            this.propertiesLayout.Controls.Add(this.cancelButton);
+            this.propertiesLayout.Controls.Add(this.licenseSlotCombo);
+            this.mediaIdLookupButton.Text = "Look up media ID";
+            this.mediaIdLookupButton.AutoSize = true;
+            this.mediaIdLookupButton.Enabled = false;
+            this.mediaIdLookupButton.Click += this.OnOpenPrimaryLinkClick;
+            this.titleIdLookupButton.Text = "Look up title ID";
+            this.titleIdLookupButton.AutoSize = true;
+            this.titleIdLookupButton.Enabled = false;
+            this.titleIdLookupButton.Click += this.OnOpenSecondaryLinkClick;
+            this.propertiesLayout.Controls.Add(this.mediaIdLookupButton);
+            this.propertiesLayout.Controls.Add(this.titleIdLookupButton);
             this.preview.Dock = DockStyle.Right;
             this.preview.Width = 72;
             this.preview.SizeMode = PictureBoxSizeMode.Zoom;

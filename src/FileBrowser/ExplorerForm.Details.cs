@@ -89,168 +89,168 @@ namespace FileBrowser
 									case 2:
 										if (index == 2)
 										{
-											this.attributesBox.Text = package.MediaId;
-											this.okButton.Enabled = true;
+											this.mediaIdBox.Text = package.MediaId;
+											this.mediaIdLookupButton.Enabled = true;
 										}
-										this.detailBoxFour.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
-										this.detailBoxFive.Text = package.InternalFilename;
-										this.detailBoxSeven.Text = package.ConsoleId;
-										this.detailBoxThree.Text = package.Game;
-										if (Convert.ToInt32(this.kindCombo.Text) >= 0 && Convert.ToInt32(this.kindCombo.Text) <= 15)
+										this.targetPathBox.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
+										this.internalNameBox.Text = package.InternalFilename;
+										this.consoleIdBox.Text = package.ConsoleId;
+										this.gameBox.Text = package.Game;
+										if (Convert.ToInt32(this.licenseSlotCombo.Text) >= 0 && Convert.ToInt32(this.licenseSlotCombo.Text) <= 15)
 										{
-											this.dateBox.Text = string.Concat(new string[]
+											this.licenseBox.Text = string.Concat(new string[]
 											{
-												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(0, 16),
+												package.LicenseSlots[Convert.ToInt32(this.licenseSlotCombo.Text)].Substring(0, 16),
 												",",
-												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(16, 8),
+												package.LicenseSlots[Convert.ToInt32(this.licenseSlotCombo.Text)].Substring(16, 8),
 												",",
-												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(24, 8)
+												package.LicenseSlots[Convert.ToInt32(this.licenseSlotCombo.Text)].Substring(24, 8)
 											});
 										}
 										else
 										{
-											this.dateBox.Text = ". ";
+											this.licenseBox.Text = ". ";
 										}
 										if (package.Locked)
 										{
-											this.commentBox.Text = ". ";
+											this.lockedBox.Text = ". ";
 										}
 										else
 										{
-											this.commentBox.Text = ". ";
+											this.lockedBox.Text = ". ";
 										}
 										break;
 									case 3:
-										this.detailBoxFour.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
-										this.detailBoxSeven.Text = package.ConsoleId;
-										this.detailBoxThree.Text = package.Game;
-										if (Convert.ToInt32(this.kindCombo.Text) >= 0 && Convert.ToInt32(this.kindCombo.Text) <= 15)
+										this.targetPathBox.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
+										this.consoleIdBox.Text = package.ConsoleId;
+										this.gameBox.Text = package.Game;
+										if (Convert.ToInt32(this.licenseSlotCombo.Text) >= 0 && Convert.ToInt32(this.licenseSlotCombo.Text) <= 15)
 										{
-											this.dateBox.Text = string.Concat(new string[]
+											this.licenseBox.Text = string.Concat(new string[]
 											{
-												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(0, 16),
+												package.LicenseSlots[Convert.ToInt32(this.licenseSlotCombo.Text)].Substring(0, 16),
 												",",
-												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(16, 8),
+												package.LicenseSlots[Convert.ToInt32(this.licenseSlotCombo.Text)].Substring(16, 8),
 												",",
-												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(24, 8)
+												package.LicenseSlots[Convert.ToInt32(this.licenseSlotCombo.Text)].Substring(24, 8)
 											});
 										}
 										else
 										{
-											this.dateBox.Text = ". ";
+											this.licenseBox.Text = ". ";
 										}
 										if (package.Locked)
 										{
-											this.commentBox.Text = ". ";
+											this.lockedBox.Text = ". ";
 										}
 										else
 										{
-											this.commentBox.Text = ". ";
+											this.lockedBox.Text = ". ";
 										}
 										if (package.PackageType == ".")
 										{
 											if (!package.Locked)
 											{
-												this.commentBox.Text = ". ";
+												this.lockedBox.Text = ". ";
 											}
 										}
 										break;
 									case 4:
 										if (length > 5000000L)
 										{
-											this.detailBoxFour.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
-											this.detailBoxFive.Text = ". ";
+											this.targetPathBox.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
+											this.internalNameBox.Text = ". ";
 										}
 										else
 										{
-											this.detailBoxFour.Text = ". ";
+											this.targetPathBox.Text = ". ";
 										}
-										this.attributesBox.Text = package.MediaId;
+										this.mediaIdBox.Text = package.MediaId;
 										if (package.Game == ". ")
 										{
-											this.detailBoxThree.Text = Regex.Replace(package.Title, ". ", ". ");
-											this.detailBoxThree.Text = Regex.Replace(this.detailBoxThree.Text, ". \n|\n|\n", ". ");
+											this.gameBox.Text = Regex.Replace(package.Title, ". ", ". ");
+											this.gameBox.Text = Regex.Replace(this.gameBox.Text, ". \n|\n|\n", ". ");
 										}
 										else
 										{
-											this.detailBoxThree.Text = package.Game;
+											this.gameBox.Text = package.Game;
 										}
 										string tUVersion = package.TUVersion;
-										this.detailBoxTwo.Text = this.detailBoxThree.Text + ". " + tUVersion;
-										this.okButton.Enabled = true;
+										this.titleBox.Text = this.gameBox.Text + ". " + tUVersion;
+										this.mediaIdLookupButton.Enabled = true;
 										break;
 									case 5:
 									case 6:
 									case 7:
-										this.attributesBox.Text = package.MediaId;
-										this.detailBoxThree.Text = package.Game;
-										this.okButton.Enabled = true;
-										this.detailBoxFour.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
-										this.detailBoxSeven.Text = package.ConsoleId;
-										if (Convert.ToInt32(this.kindCombo.Text) >= 0 && Convert.ToInt32(this.kindCombo.Text) <= 15)
+										this.mediaIdBox.Text = package.MediaId;
+										this.gameBox.Text = package.Game;
+										this.mediaIdLookupButton.Enabled = true;
+										this.targetPathBox.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
+										this.consoleIdBox.Text = package.ConsoleId;
+										if (Convert.ToInt32(this.licenseSlotCombo.Text) >= 0 && Convert.ToInt32(this.licenseSlotCombo.Text) <= 15)
 										{
-											this.dateBox.Text = string.Concat(new string[]
+											this.licenseBox.Text = string.Concat(new string[]
 											{
-												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(0, 16),
+												package.LicenseSlots[Convert.ToInt32(this.licenseSlotCombo.Text)].Substring(0, 16),
 												",",
-												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(16, 8),
+												package.LicenseSlots[Convert.ToInt32(this.licenseSlotCombo.Text)].Substring(16, 8),
 												",",
-												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(24, 8)
+												package.LicenseSlots[Convert.ToInt32(this.licenseSlotCombo.Text)].Substring(24, 8)
 											});
 										}
 										else
 										{
-											this.dateBox.Text = ". ";
+											this.licenseBox.Text = ". ";
 										}
 										if (package.Locked)
 										{
-											this.commentBox.Text = ". ";
+											this.lockedBox.Text = ". ";
 										}
 										else
 										{
-											this.commentBox.Text = ". ";
+											this.lockedBox.Text = ". ";
 										}
 										break;
 									case 8:
-										this.detailBoxSeven.Text = package.ConsoleId;
-										this.detailBoxThree.Text = package.Game;
+										this.consoleIdBox.Text = package.ConsoleId;
+										this.gameBox.Text = package.Game;
 										break;
 									}
 								}
 							}
-							if (this.detailBoxFour.Text == ". ")
+							if (this.targetPathBox.Text == ". ")
 							{
-								this.detailBoxFour.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
+								this.targetPathBox.Text = ". " + package.TitleId + ". " + package.ContentId + ". ";
 							}
-							if (this.detailBoxTwo.Text == ". ")
+							if (this.titleBox.Text == ". ")
 							{
-								this.detailBoxTwo.Text = package.Title;
+								this.titleBox.Text = package.Title;
 							}
-							this.detailBoxOne.Text = package.Description;
-							this.detailBoxNine.Text = package.ContentType;
-							this.detailBox.Text = package.PackageType;
-							this.detailBoxEleven.Text = package.TitleId;
-							this.cancelButton.Enabled = true;
-							this.detailBoxThirteen.Text = package.DeviceId;
+							this.descriptionBox.Text = package.Description;
+							this.contentTypeBox.Text = package.ContentType;
+							this.packageTypeBox.Text = package.PackageType;
+							this.titleIdBox.Text = package.TitleId;
+							this.titleIdLookupButton.Enabled = true;
+							this.deviceIdBox.Text = package.DeviceId;
 						}
 						if (ExplorerForm.configFileFound && string.Equals(fileInfo.Extension, ". ", StringComparison.CurrentCultureIgnoreCase))
 						{
 							this.Cursor = Cursors.WaitCursor;
 							DiscImageInfo discImage = new DiscImageInfo(fileInfo);
-							this.detailBoxThree.Text = discImage.Game;
-							this.detailBoxTwo.Text = discImage.Game;
-							this.attributesBox.Text = discImage.MediaID;
-							this.detailBoxEleven.Text = discImage.TitleID;
+							this.gameBox.Text = discImage.Game;
+							this.titleBox.Text = discImage.Game;
+							this.mediaIdBox.Text = discImage.MediaID;
+							this.titleIdBox.Text = discImage.TitleID;
 							if (discImage.Game != ". ")
 							{
-								this.detailBoxOne.Text = ". ";
+								this.descriptionBox.Text = ". ";
 								this.preview.Image = this.largeIcons.Images[0];
-								this.okButton.Enabled = true;
-								this.cancelButton.Enabled = true;
+								this.mediaIdLookupButton.Enabled = true;
+								this.titleIdLookupButton.Enabled = true;
 							}
 							else
 							{
-								this.detailBoxOne.Text = ". ";
+								this.descriptionBox.Text = ". ";
 							}
 							this.Cursor = Cursors.Default;
 						}
@@ -258,20 +258,20 @@ namespace FileBrowser
 						{
 							this.Cursor = Cursors.WaitCursor;
 							ExecutableInfo executable = new ExecutableInfo(fileInfo);
-							this.attributesBox.Text = executable.MediaID;
-							this.detailBoxEleven.Text = executable.TitleID;
-							this.detailBoxThree.Text = executable.GameName;
-							this.detailBoxTwo.Text = executable.GameName;
+							this.mediaIdBox.Text = executable.MediaID;
+							this.titleIdBox.Text = executable.TitleID;
+							this.gameBox.Text = executable.GameName;
+							this.titleBox.Text = executable.GameName;
 							if (executable.MediaID != ". ")
 							{
-								this.detailBoxOne.Text = ". ";
+								this.descriptionBox.Text = ". ";
 								this.preview.Image = this.largeIcons.Images[0];
-								this.okButton.Enabled = true;
-								this.cancelButton.Enabled = true;
+								this.mediaIdLookupButton.Enabled = true;
+								this.titleIdLookupButton.Enabled = true;
 							}
 							else
 							{
-								this.detailBoxOne.Text = ". ";
+								this.descriptionBox.Text = ". ";
 							}
 							this.Cursor = Cursors.Default;
 						}
@@ -280,7 +280,7 @@ namespace FileBrowser
 			}
 			catch (Exception)
 			{
-				this.detailBoxThree.Text = ". ";
+				this.gameBox.Text = ". ";
 				this.Cursor = Cursors.Default;
 			}
 		}
@@ -317,7 +317,7 @@ namespace FileBrowser
 			}
 		}
 
-		private void KindCombo_SelectedIndexChanged(object sender, EventArgs events)
+		private void LicenseSlotCombo_SelectedIndexChanged(object sender, EventArgs events)
 		{
 			if (!suppressEvents)
 			{
@@ -336,20 +336,20 @@ namespace FileBrowser
 								{
 									if (package.ContentId == ". " || package.ContentId == ". " || package.ContentId == ". ")
 									{
-										if (Convert.ToInt32(this.kindCombo.Text) >= 0 && Convert.ToInt32(this.kindCombo.Text) <= 15)
+										if (Convert.ToInt32(this.licenseSlotCombo.Text) >= 0 && Convert.ToInt32(this.licenseSlotCombo.Text) <= 15)
 										{
-											this.dateBox.Text = string.Concat(new string[]
+											this.licenseBox.Text = string.Concat(new string[]
 											{
-												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(0, 16),
+												package.LicenseSlots[Convert.ToInt32(this.licenseSlotCombo.Text)].Substring(0, 16),
 												",",
-												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(16, 8),
+												package.LicenseSlots[Convert.ToInt32(this.licenseSlotCombo.Text)].Substring(16, 8),
 												",",
-												package.LicenseSlots[Convert.ToInt32(this.kindCombo.Text)].Substring(24, 8)
+												package.LicenseSlots[Convert.ToInt32(this.licenseSlotCombo.Text)].Substring(24, 8)
 											});
 										}
 										else
 										{
-											this.dateBox.Text = ". ";
+											this.licenseBox.Text = ". ";
 										}
 									}
 								}
@@ -376,7 +376,7 @@ namespace FileBrowser
 			}
 		}
 
-		private void PathTextBox_KeyDown(object sender, KeyEventArgs e)
+		private void FilterTextBox_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (suppressEvents)
 			{
@@ -386,13 +386,13 @@ namespace FileBrowser
 			{
 				this.FileList.BeginUpdate();
 				ExplorerForm.listSorter.SortEnabled = false;
-				string text = this.pathTextBox.Text.ToUpper();
-				foreach (ListViewItem listViewItem in new ArrayList(this.fileList.Items))
+				string text = this.filterTextBox.Text.ToUpper();
+				foreach (ListViewItem listViewItem in new ArrayList(this.filteredOutList.Items))
 				{
 					ListViewItem listViewItem2 = (ListViewItem)listViewItem.Clone();
 					listViewItem2.Name = listViewItem.Name;
 					this.FileList.Items.Add(listViewItem2);
-					this.fileList.Items.Remove(listViewItem);
+					this.filteredOutList.Items.Remove(listViewItem);
 				}
 				foreach (ListViewItem listViewItem3 in new ArrayList(this.FileList.Items))
 				{
@@ -401,7 +401,7 @@ namespace FileBrowser
 						ListViewItem listViewItem4 = listViewItem3;
 						ListViewItem listViewItem5 = (ListViewItem)listViewItem4.Clone();
 						listViewItem5.Name = listViewItem4.Name;
-						this.fileList.Items.Add(listViewItem5);
+						this.filteredOutList.Items.Add(listViewItem5);
 						this.FileList.Items.Remove(listViewItem4);
 					}
 				}
@@ -432,15 +432,15 @@ namespace FileBrowser
 			{
 				return;
 			}
-			this.pathTextBox.Text = ". ";
+			this.filterTextBox.Text = ". ";
 			this.FileList.BeginUpdate();
 			ExplorerForm.listSorter.SortEnabled = false;
-			foreach (ListViewItem listViewItem in new ArrayList(this.fileList.Items))
+			foreach (ListViewItem listViewItem in new ArrayList(this.filteredOutList.Items))
 			{
 				ListViewItem listViewItem2 = (ListViewItem)listViewItem.Clone();
 				listViewItem2.Name = listViewItem.Name;
 				this.FileList.Items.Add(listViewItem2);
-				this.fileList.Items.Remove(listViewItem);
+				this.filteredOutList.Items.Remove(listViewItem);
 			}
 			ExplorerForm.listSorter.SortEnabled = true;
 			this.FileList.EndUpdate();
@@ -450,7 +450,7 @@ namespace FileBrowser
 		{
 			if (!suppressEvents)
 			{
-				this.pathTextBox.Text = ". ";
+				this.filterTextBox.Text = ". ";
 				this.LoadFolder(this.FolderTree.SelectedNode);
 				this.LoadSubdirectories(this.FolderTree.SelectedNode);
 			}
@@ -468,7 +468,7 @@ namespace FileBrowser
 		{
 			if (!suppressEvents)
 			{
-				this.pathTextBox.Focus();
+				this.filterTextBox.Focus();
 			}
 		}
 	}

@@ -22,8 +22,8 @@ namespace FileBrowser
 		public static int ItemLimit = 21;
 		public static NumberFormatInfo numberFormat = NumberFormatInfo.CurrentInfo;
 		private static long lastUpdateTicks = 0;
-		private static bool isCancelled = false;
-		private static bool autoLoadDone = false;
+		private static bool scanSubfolders = false;
+		private static bool loadFilesOnSelect = false;
 		private static Stopwatch clock = new Stopwatch();
 		private static bool cancelRequested = false;
         private static object[] titleAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyTitleAttribute), false);
@@ -155,7 +155,7 @@ namespace FileBrowser
 						return;
 				}
 
-				autoLoadDone = true;
+				loadFilesOnSelect = true;
 				FolderTree.SelectedNode = null;
 				FolderTree.SelectedNode = node;
 			}
@@ -209,9 +209,9 @@ namespace FileBrowser
 				return;
 
 			LoadSubdirectories(e.Node);
-			if (autoLoadDone)
+			if (loadFilesOnSelect)
 			{
-				autoLoadDone = false;
+				loadFilesOnSelect = false;
 				LoadFolder(e.Node);
 			}
 		}
@@ -229,8 +229,8 @@ namespace FileBrowser
 				if (control is TextBox)
 					control.Text = MagicStrings.emptyString;
 			preview.Image = null;
-			okButton.Enabled = false;
-			cancelButton.Enabled = false;
+			mediaIdLookupButton.Enabled = false;
+			titleIdLookupButton.Enabled = false;
 		}
 
 		private static long GetDirectoryFileSize(string path)

@@ -29,9 +29,9 @@ namespace FileBrowser
 
             ClearDetails();
 
-            fileList.BeginUpdate();
-            fileList.Clear();
-            fileList.EndUpdate();
+            filteredOutList.BeginUpdate();
+            filteredOutList.Clear();
+            filteredOutList.EndUpdate();
 
             statusBar.Text = Strings.Decrypt("");
             Cursor = Cursors.WaitCursor;
@@ -43,7 +43,7 @@ namespace FileBrowser
             try
             {
                 DirectoryInfo directory = new DirectoryInfo(folderPath + Strings.Decrypt("]"));
-                if (isCancelled)
+                if (scanSubfolders)
                 {
                     IEnumerable<string> enumerated = EnumerateDirectoryFiles(Strings.Decrypt("+"), folderPath + Strings.Decrypt("]"));
                     string[] filePaths = new List<string>(enumerated).ToArray();

@@ -32,7 +32,7 @@ namespace FileBrowser
                     size = SystemFonts.MessageBoxFont.Size;
                 control.Font = new Font(SystemFonts.MessageBoxFont.FontFamily.Name, size, font.Style);
             }
-            kindCombo.Text = Strings.bof("l");
+            licenseSlotCombo.Text = Strings.bof("l");
         }
 
         // Methods
@@ -52,7 +52,7 @@ namespace FileBrowser
                     var homeText = Regex.Replace(homePath, Strings.bof("k"), Strings.bof("l"));
                     var homeNode = new TreeNode(homeText, 5, 5);
                     FolderTree.Nodes.Add(homeNode);
-                    if (AppSettings.Default.LoadFilesAtStartup) autoLoadDone = true;
+                    if (AppSettings.Default.LoadFilesAtStartup) loadFilesOnSelect = true;
                     FolderTree.SelectedNode = homeNode;
                 }
             }

@@ -18,7 +18,7 @@ namespace FileBrowser
         public System.Windows.Forms.TreeView FolderTree;
         /// <summary>
         /// Public so other classes can reach the list directly. It is a separate field from the
-        /// private fileList below, and the two must not be confused when wiring events.
+        /// private filteredOutList below, and the two must not be confused when wiring events.
         /// </summary>
         public FileListView FileList;
         private System.Windows.Forms.ColumnHeader nameHeader;
@@ -28,29 +28,29 @@ namespace FileBrowser
         private System.Windows.Forms.ColumnHeader attributesHeader;
         private System.Windows.Forms.GroupBox propertiesGroup;
         private System.Windows.Forms.TableLayoutPanel propertiesLayout;
-        private System.Windows.Forms.TextBox detailBoxOne;
-        private System.Windows.Forms.TextBox detailBoxTwo;
-        private System.Windows.Forms.TextBox detailBoxThree;
-        private System.Windows.Forms.TextBox detailBoxFour;
+        private System.Windows.Forms.TextBox descriptionBox;
+        private System.Windows.Forms.TextBox titleBox;
+        private System.Windows.Forms.TextBox gameBox;
+        private System.Windows.Forms.TextBox targetPathBox;
         private System.Windows.Forms.Label pathLabel;
-        private System.Windows.Forms.TextBox detailBoxFive;
+        private System.Windows.Forms.TextBox internalNameBox;
         private System.Windows.Forms.Label ownerLabel;
-        private System.Windows.Forms.TextBox dateBox;
-        private System.Windows.Forms.TextBox detailBoxSeven;
+        private System.Windows.Forms.TextBox licenseBox;
+        private System.Windows.Forms.TextBox consoleIdBox;
         private System.Windows.Forms.Label versionLabel;
-        private System.Windows.Forms.TextBox commentBox;
-        private System.Windows.Forms.TextBox detailBoxNine;
-        private System.Windows.Forms.ComboBox kindCombo;
+        private System.Windows.Forms.TextBox lockedBox;
+        private System.Windows.Forms.TextBox contentTypeBox;
+        private System.Windows.Forms.ComboBox licenseSlotCombo;
         private System.Windows.Forms.Label nameLabel;
         private System.Windows.Forms.Label sizeLabel;
         private System.Windows.Forms.Label typeLabel;
-        private System.Windows.Forms.TextBox attributesBox;
-        private System.Windows.Forms.TextBox detailBoxEleven;
+        private System.Windows.Forms.TextBox mediaIdBox;
+        private System.Windows.Forms.TextBox titleIdBox;
         private System.Windows.Forms.Label extraLabel;
-        private System.Windows.Forms.TextBox detailBox;
+        private System.Windows.Forms.TextBox packageTypeBox;
         private System.Windows.Forms.ToolTip infoTip;
         private System.Windows.Forms.Label detailLabel;
-        private System.Windows.Forms.TextBox detailBoxThirteen;
+        private System.Windows.Forms.TextBox deviceIdBox;
         private System.Windows.Forms.PictureBox preview;
         public System.Windows.Forms.TableLayoutPanel MainLayout;
         private System.Windows.Forms.Panel leftPanel;
@@ -67,7 +67,7 @@ namespace FileBrowser
         private System.Windows.Forms.ToolStripMenuItem refreshItem;
         private System.Windows.Forms.ToolStripSeparator separatorTop;
         private System.Windows.Forms.ToolStripButton backButton;
-        private System.Windows.Forms.ToolStripTextBox pathTextBox;
+        private System.Windows.Forms.ToolStripTextBox filterTextBox;
         private System.Windows.Forms.ToolStripButton forwardButton;
         private System.Windows.Forms.ToolStripButton upButton;
         private System.Windows.Forms.ToolStripButton goButton;
@@ -91,15 +91,15 @@ namespace FileBrowser
         private System.Windows.Forms.ToolStripSeparator separatorAfterPaste;
         private System.Windows.Forms.ColumnHeader createdHeader;
         private System.Windows.Forms.ColumnHeader accessedHeader;
-        private System.Windows.Forms.Button okButton;
-        private System.Windows.Forms.Button cancelButton;
+        private System.Windows.Forms.Button mediaIdLookupButton;
+        private System.Windows.Forms.Button titleIdLookupButton;
         private System.Windows.Forms.ToolStripMenuItem helpItem;
-        private System.Windows.Forms.ToolStripButton helpButton;
+        private System.Windows.Forms.ToolStripButton aboutButton;
         private System.Windows.Forms.ColumnHeader versionHeader;
         /// <summary>
-        /// A plain ListView, distinct from the public FileList above, which has a different type.
+        /// The items the filter hides: a plain ListView, distinct from the public FileList above.
         /// </summary>
-        private System.Windows.Forms.ListView fileList;
+        private System.Windows.Forms.ListView filteredOutList;
         private System.Windows.Forms.ColumnHeader widthHeader;
         private System.Windows.Forms.ColumnHeader depthHeader;
         private System.Windows.Forms.ColumnHeader hiddenHeader;
