@@ -19,18 +19,18 @@ namespace FileBrowser
 			}
 			try
 			{
-				string[] array = new string[]
+				string[] paths = new string[]
 				{
 					((TreeNode)e.Item).FullPath.Replace(". /", string.Empty)
 				};
-				if (array != null)
+				if (paths != null)
 				{
-					base.DoDragDrop(new DataObject(DataFormats.FileDrop, array), DragDropEffects.Copy);
+					base.DoDragDrop(new DataObject(DataFormats.FileDrop, paths), DragDropEffects.Copy);
 				}
 			}
-			catch (Exception value)
+			catch (Exception ex)
 			{
-				MessageBoxHelper.ShowSimpleDialog(this, ". ", ". ", ". ", ". " + value, ". ", ". ", DialogButtons.OK, MessageButtons.Error, MessageButtons.None);
+				MessageBoxHelper.ShowSimpleDialog(this, ". ", ". ", ". ", ". " + ex, ". ", ". ", DialogButtons.OK, MessageButtons.Error, MessageButtons.None);
 			}
 		}
 
@@ -59,8 +59,7 @@ namespace FileBrowser
 							if (BitConverter.ToString(bytes).Replace(",", string.Empty) == ". ")
 							{
 								memoryStream.Position = 0L;
-								Image image = Image.FromStream(memoryStream);
-								this.preview.Image = image;
+								this.preview.Image = Image.FromStream(memoryStream);
 							}
 							string contentId = package.ContentId;
 							int index;
@@ -175,8 +174,7 @@ namespace FileBrowser
 										{
 											this.gameBox.Text = package.Game;
 										}
-										string tUVersion = package.TUVersion;
-										this.titleBox.Text = this.gameBox.Text + ". " + tUVersion;
+										this.titleBox.Text = this.gameBox.Text + ". " + package.TUVersion;
 										this.mediaIdLookupButton.Enabled = true;
 										break;
 									case 5:
@@ -307,11 +305,11 @@ namespace FileBrowser
 			}
 			if (e.KeyCode == Keys.N && e.Control)
 			{
-				foreach (ListViewItem listViewItem2 in this.FileList.Items)
+				foreach (ListViewItem listViewItem in this.FileList.Items)
 				{
 					if (this.FileList.CheckBoxes)
 					{
-						listViewItem2.Checked = false;
+						listViewItem.Checked = false;
 					}
 				}
 			}
@@ -357,9 +355,9 @@ namespace FileBrowser
 						}
 					}
 				}
-				catch (Exception value)
+				catch (Exception ex)
 				{
-					MessageBoxHelper.ShowSimpleDialog(this, ". ", ". ", ". ", ". " + value, ". ", ". ", DialogButtons.OK, MessageButtons.Error, MessageButtons.None);
+					MessageBoxHelper.ShowSimpleDialog(this, ". ", ". ", ". ", ". " + ex, ". ", ". ", DialogButtons.OK, MessageButtons.Error, MessageButtons.None);
 				}
 			}
 		}
@@ -389,20 +387,19 @@ namespace FileBrowser
 				string text = this.filterTextBox.Text.ToUpper();
 				foreach (ListViewItem listViewItem in new ArrayList(this.filteredOutList.Items))
 				{
-					ListViewItem listViewItem2 = (ListViewItem)listViewItem.Clone();
-					listViewItem2.Name = listViewItem.Name;
-					this.FileList.Items.Add(listViewItem2);
+					ListViewItem copy = (ListViewItem)listViewItem.Clone();
+					copy.Name = listViewItem.Name;
+					this.FileList.Items.Add(copy);
 					this.filteredOutList.Items.Remove(listViewItem);
 				}
-				foreach (ListViewItem listViewItem3 in new ArrayList(this.FileList.Items))
+				foreach (ListViewItem listViewItem in new ArrayList(this.FileList.Items))
 				{
-					if (!listViewItem3.SubItems[1].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[8].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[2].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[9].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[3].Text.ToUpper().Contains(text))
+					if (!listViewItem.SubItems[1].Text.ToUpper().Contains(text) && !listViewItem.SubItems[8].Text.ToUpper().Contains(text) && !listViewItem.SubItems[2].Text.ToUpper().Contains(text) && !listViewItem.SubItems[9].Text.ToUpper().Contains(text) && !listViewItem.SubItems[3].Text.ToUpper().Contains(text))
 					{
-						ListViewItem listViewItem4 = listViewItem3;
-						ListViewItem listViewItem5 = (ListViewItem)listViewItem4.Clone();
-						listViewItem5.Name = listViewItem4.Name;
-						this.filteredOutList.Items.Add(listViewItem5);
-						this.FileList.Items.Remove(listViewItem4);
+						ListViewItem copy = (ListViewItem)listViewItem.Clone();
+						copy.Name = listViewItem.Name;
+						this.filteredOutList.Items.Add(copy);
+						this.FileList.Items.Remove(listViewItem);
 					}
 				}
 				ExplorerForm.listSorter.SortEnabled = true;
@@ -437,9 +434,9 @@ namespace FileBrowser
 			ExplorerForm.listSorter.SortEnabled = false;
 			foreach (ListViewItem listViewItem in new ArrayList(this.filteredOutList.Items))
 			{
-				ListViewItem listViewItem2 = (ListViewItem)listViewItem.Clone();
-				listViewItem2.Name = listViewItem.Name;
-				this.FileList.Items.Add(listViewItem2);
+				ListViewItem copy = (ListViewItem)listViewItem.Clone();
+				copy.Name = listViewItem.Name;
+				this.FileList.Items.Add(copy);
 				this.filteredOutList.Items.Remove(listViewItem);
 			}
 			ExplorerForm.listSorter.SortEnabled = true;
