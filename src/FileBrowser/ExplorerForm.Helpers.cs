@@ -35,11 +35,9 @@ namespace FileBrowser
 			if (suppressEvents == true)
 				return;
 
-			TreeNode explicitNode = treeContextMenu.Tag as TreeNode;
-			if(explicitNode != null)
+			TreeNode node = treeContextMenu.Tag as TreeNode;
+			if(node != null)
 			{
-				ContextMenuStrip menu = treeContextMenu;
-				TreeNode node = (TreeNode)menu.Tag;
 				AppSettings.Default.HomePath = node.FullPath.Replace(MagicStrings.openRootFolder, MagicStrings.emptyString);
 				PopulateRoots();
 			}
@@ -138,12 +136,9 @@ namespace FileBrowser
 			if (suppressEvents == true)
 				return;
 
-			TreeNode explicitNode = treeContextMenu.Tag as TreeNode;
-			if(explicitNode != null)
+			TreeNode node = treeContextMenu.Tag as TreeNode;
+			if(node != null)
 			{
-				ContextMenuStrip menu = treeContextMenu;
-				TreeNode node = (TreeNode)menu.Tag;
-
 				String drivePath = MagicStrings.defaultFSDDrivePath;
 				if (AppSettings.Default.FSDDrivePath != MagicStrings.emptyString)
 					drivePath = AppSettings.Default.FSDDrivePath;

@@ -55,7 +55,7 @@ namespace FileBrowser
                         UpdateStatus(Strings.Decrypt(""));
                     }
 
-                    files = new List<FileInfo>(fileInfos).ToArray();
+                    files = fileInfos.ToArray();
                 }
                 else
                 {

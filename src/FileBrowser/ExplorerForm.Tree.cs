@@ -110,9 +110,8 @@ namespace FileBrowser
                 if (node.FullPath.Replace(Strings.bof("l"), string.Empty).Substring(1, 1) == Strings.bof("l")) directory = new DirectoryInfo(node.FullPath.Replace(Strings.bof("l"), string.Empty) + Strings.bof("l"));
                 else directory = new DirectoryInfo(node.FullPath.Replace(Strings.bof("l"), string.Empty));
                 var subdirectories = directory.GetDirectories();
-                DirectoryInfo[] sorted = subdirectories;
                 if (directoryComparer == null) directoryComparer = CompareDirectoryNames;
-                Array.Sort(sorted, directoryComparer);
+                Array.Sort(subdirectories, directoryComparer);
                 node.Nodes.Clear();
                 foreach (var subdirectory in subdirectories)
                 {
@@ -128,9 +127,8 @@ namespace FileBrowser
 
         public IEnumerable <string> EnumerateFiles(string rootPath, string pattern)
         {
-            var missing = !Directory.Exists(rootPath);
-            if (missing) yield break;
-            var files = (IEnumerable<string>)Directory.GetFiles(rootPath, pattern);
+            if (!Directory.Exists(rootPath)) yield break;
+            var files = Directory.GetFiles(rootPath, pattern);
             foreach(var file in files)
             {
                 yield return file;

@@ -239,24 +239,13 @@ namespace FileBrowser {
 		}
 
 		void MessageDialog_Load(object sender,System.EventArgs e) {
-			System.Collections.IEnumerator enumerator = this.Controls.GetEnumerator();
-			try {
-				while(enumerator.MoveNext()) {
-					System.Windows.Forms.Control control = (System.Windows.Forms.Control)(enumerator.Current);
-					System.Drawing.Font font = control.Font;
-					float size = control.Font.Size;
-					object tag = control.Tag;
-					if(tag == null) {
-						size = System.Drawing.SystemFonts.MessageBoxFont.Size;
-					}
-					control.Font = new System.Drawing.Font(System.Drawing.SystemFonts.MessageBoxFont.FontFamily.Name,size,font.Style);
+			foreach(System.Windows.Forms.Control control in this.Controls) {
+				System.Drawing.Font font = control.Font;
+				float size = control.Font.Size;
+				if(control.Tag == null) {
+					size = System.Drawing.SystemFonts.MessageBoxFont.Size;
 				}
-			}
-			finally {
-				System.IDisposable disposable = enumerator as System.IDisposable;
-				if(disposable != null) {
-					disposable.Dispose();
-				}
+				control.Font = new System.Drawing.Font(System.Drawing.SystemFonts.MessageBoxFont.FontFamily.Name,size,font.Style);
 			}
 		}
 

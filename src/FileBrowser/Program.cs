@@ -11,8 +11,7 @@ namespace FileBrowser
         [STAThread]
         static void Main(string[] args)
         {
-            Int32 DetailArgsCount = args.Length;
-            if (DetailArgsCount > 0)
+            if (args.Length > 0)
             {
                 // Only the first argument is used as the home folder; any further arguments are
                 // ignored.

@@ -509,7 +509,7 @@ namespace App.Notifications
 		/// <returns>Index of the selected radio button. Otherwise, -1 if the dialog is cancelled.</returns>
 		public static int ShowIndexedDialog(string title, string instruction, string text, string radioButtons)
 		{
-			return ShowIndexedDialog((IWin32Window)null, title, instruction, text, string.Empty, string.Empty, string.Empty, radioButtons, MessageButtons.Information, MessageButtons.None, 0);
+			return ShowIndexedDialog(null, title, instruction, text, string.Empty, string.Empty, string.Empty, radioButtons, MessageButtons.Information, MessageButtons.None, 0);
 		}
 
 		/// <summary>
@@ -529,18 +529,9 @@ namespace App.Notifications
 		/// <returns>Index of the clicked command button. Otherwise, -1 if the dialog is cancelled.</returns>
 		public static int ShowCommandChoice(IWin32Window owner, string title, string instruction, string text, string info, string footer, string check, string commands, bool isCancelShown, MessageButtons icon, MessageButtons footerIcon)
 		{
-			IWin32Window dialogOwner = owner;
-			string dialogTitle = title;
-			string dialogInstr = instruction;
-			string dialogText = text;
-			string dialogInfo = info;
-			string dialogFooter = footer;
-			string dialogCheck = check;
-			string dialogRadios = string.Empty;
-			string dialogComms = commands;
 			DialogButtons buttonSet = isCancelShown ? DialogButtons.Cancel : DialogButtons.None;
 
-			DialogResult DR = ShowTaskDialog(dialogOwner, dialogTitle, dialogInstr, dialogText, dialogInfo, dialogFooter, dialogCheck, dialogRadios, dialogComms, buttonSet, icon, footerIcon);
+			DialogResult DR = ShowTaskDialog(owner, title, instruction, text, info, footer, check, string.Empty, commands, buttonSet, icon, footerIcon);
 
 			switch (DR)
 			{
@@ -567,18 +558,9 @@ namespace App.Notifications
 		/// <returns>Index of the clicked command button. Otherwise, -1 if the dialog is cancelled.</returns>
 		public static int ShowCommandChoice(string title, string instruction, string text, string info, string footer, string check, string commands, bool isCancelShown, MessageButtons icon, MessageButtons footerIcon)
 		{
-			IWin32Window dialogOwner = null;
-			string dialogTitle = title;
-			string dialogInstr = instruction;
-			string dialogText = text;
-			string dialogInfo = info;
-			string dialogFooter = footer;
-			string dialogCheck = check;
-			string dialogRadios = string.Empty;
-			string dialogComms = commands;
 			DialogButtons buttonSet = isCancelShown ? DialogButtons.Cancel : DialogButtons.None;
 
-			DialogResult DR = ShowTaskDialog(dialogOwner, dialogTitle, dialogInstr, dialogText, dialogInfo, dialogFooter, dialogCheck, dialogRadios, dialogComms, buttonSet, icon, footerIcon);
+			DialogResult DR = ShowTaskDialog(null, title, instruction, text, info, footer, check, string.Empty, commands, buttonSet, icon, footerIcon);
 
 			switch (DR)
 			{
@@ -615,7 +597,7 @@ namespace App.Notifications
 		/// <returns>Index of the clicked command button. Otherwise, -1 if the dialog is cancelled.</returns>
 		public static int ShowCommandChoice(string title, string instruction, string text, string commands, bool isCancelShown)
 		{
-			return ShowCommandChoice((IWin32Window)null, title, instruction, text, string.Empty, string.Empty, string.Empty, commands, isCancelShown, MessageButtons.Information, MessageButtons.None);
+			return ShowCommandChoice(null, title, instruction, text, string.Empty, string.Empty, string.Empty, commands, isCancelShown, MessageButtons.Information, MessageButtons.None);
 		}
 
 		#endregion Methods
