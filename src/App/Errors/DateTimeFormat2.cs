@@ -28,7 +28,7 @@ namespace App.Errors
         private string[][] formats;
 
         private Logger log;
-        private int counter;
+        private int formatIndex;
 
         public DateTimeFormat2()
         {
@@ -76,67 +76,67 @@ namespace App.Errors
 
         public override TimeEntry Parse(string line)
         {
-            string[] vars = WordSplitter.SplitWords(line);
+            string[] fields = WordSplitter.SplitWords(line);
 
-            if (vars.Length <= 0)
+            if (fields.Length <= 0)
                 return null;
 
-            if (vars.Length >= 3 && vars[1].Equals(EMPTY_ENTRY_MARKER))
+            if (fields.Length >= 3 && fields[1].Equals(EMPTY_ENTRY_MARKER))
             {
                 DateTime noDate = DateTime.MinValue;
-                TimeEntry emptyEntry = new TimeEntry(3, line, vars[2], 0L, false, ref noDate);
-                emptyEntry.Owner = vars[0];
+                TimeEntry emptyEntry = new TimeEntry(3, line, fields[2], 0L, false, ref noDate);
+                emptyEntry.Owner = fields[0];
 
                 return emptyEntry;
             }
 
-            if (vars.Length < MINIMUM_FIELDS)
+            if (fields.Length < MINIMUM_FIELDS)
                 return null;
 
-            string user = vars[0];
-            long points = Int64.Parse(vars[1]);
-            string pathDate = vars[2] + Strings.bof("!") + vars[3];
-            DateTime pathDateTime = ParsePathDate(pathDate);
+            string owner = fields[0];
+            long size = Int64.Parse(fields[1]);
+            string dateText = fields[2] + Strings.bof("!") + fields[3];
+            DateTime lastModified = ParseDate(dateText);
             bool isFolder = false;
-            if ((vars[4] == FOLDER_1) ||
-                (vars[4] == FOLDER_2))
+            if ((fields[4] == FOLDER_1) ||
+                (fields[4] == FOLDER_2))
                 isFolder = true;
 
-            string pageTitle = vars[5];
-            if (pageTitle.EndsWith(Strings.bof(".")))
+            string name = fields[5];
+            if (name.EndsWith(Strings.bof(".")))
             {
                 isFolder = true;
             }
             else
             {
-                pageTitle = pageTitle.Substring(0, pageTitle.Length - 1);
+                name = name.Substring(0, name.Length - 1);
             }
 
-            TimeEntry usEntry = new TimeEntry(3, line, pageTitle, points, isFolder, ref pathDateTime);
-            usEntry.Owner = user;
+            TimeEntry entry = new TimeEntry(3, line, name, size, isFolder, ref lastModified);
+            entry.Owner = owner;
 
-            return usEntry;
+            return entry;
         }
 
-        private DateTime ParsePathDate(string results)
+        private DateTime ParseDate(string dateText)
         {
-            DateTime resultsDate = DateTime.MinValue;
+            DateTime date = DateTime.MinValue;
 
-            if (counter >= formats.Length)
+            if (formatIndex >= formats.Length)
             {
                 log.Warn("No date time format left to try");
                 return DateTime.MinValue;
             }
 
-            int start = counter, end = counter;
+            int start = formatIndex, end = formatIndex;
 
-            for (; end < formats.Length; end++, counter++)
+            for (; end < formats.Length; end++, formatIndex++)
             {
                 try
                 {
-                    resultsDate = DateTime.ParseExact(results, formats[counter], ParsingCulture.DateTimeFormat, global::System.Globalization.DateTimeStyles.None);
+                    date = DateTime.ParseExact(dateText, formats[formatIndex], ParsingCulture.DateTimeFormat, global::System.Globalization.DateTimeStyles.None);
 
-                    if (resultsDate > DateTime.Now.AddDays(2))
+                    if (date > DateTime.Now.AddDays(2))
                     {
                         log.Debug("Time was past a few days in the future, searching for more accuracy");
                         continue;
@@ -149,19 +149,19 @@ namespace App.Errors
                 }
             }
 
-            if (counter >= formats.Length)
+            if (formatIndex >= formats.Length)
             {
                 log.Warn("We were unable to find a date time that was acurate");
                 return DateTime.MinValue;
             }
 
             //A later format matched than the one used so far
-            if (counter > start)
+            if (formatIndex > start)
             {
                 throw new ParseFailureException();
             }
 
-            return resultsDate;
+            return date;
         }
     }
 }
