@@ -343,10 +343,10 @@ namespace FileBrowser
 
 			reader.BaseStream.Position = 0x9724;
 
-			byte[] Title = reader.ReadBytes(1);
+			byte[] Version = reader.ReadBytes(1);
 
 			// HEX --> STR
-			str = BitConverter.ToString(Title);
+			str = BitConverter.ToString(Version);
 			Int16 intVersion = Int16.Parse(str, System.Globalization.NumberStyles.HexNumber);
 			str = intVersion.ToString();
 
@@ -359,8 +359,8 @@ namespace FileBrowser
 
 			reader.BaseStream.Position = 0;
 
-			byte[] ContentType = reader.ReadBytes(4);
-			str = BitConverter.ToString(ContentType).Replace(Strings.bof(","), string.Empty);
+			byte[] FileMagic = reader.ReadBytes(4);
+			str = BitConverter.ToString(FileMagic).Replace(Strings.bof(","), string.Empty);
 
 			str = HexToString(str);
 
@@ -373,10 +373,10 @@ namespace FileBrowser
 
 			reader.BaseStream.Position = 0x1691;
 
-			byte[] Title = reader.ReadBytes(0x80);
+			byte[] Game = reader.ReadBytes(0x80);
 
 			// HEX --> STR
-			str = Encoding.BigEndianUnicode.GetString(Title).Replace(Strings.bof("\x1"), Strings.bof(""));
+			str = Encoding.BigEndianUnicode.GetString(Game).Replace(Strings.bof("\x1"), Strings.bof(""));
 			str = Regex.Replace(str, Strings.bof("ã"), Strings.bof(""));
 			str = Regex.Replace(str, Strings.bof("‟"), Strings.bof(""));
 			str = Regex.Replace(str, Strings.bof("£"), Strings.bof(""));
@@ -391,10 +391,10 @@ namespace FileBrowser
 
 			reader.BaseStream.Position = 0x411;
 
-			byte[] Description = reader.ReadBytes(0x80);
+			byte[] Title = reader.ReadBytes(0x80);
 
 			// HEX --> STR
-			str = Encoding.BigEndianUnicode.GetString(Description).Replace(Strings.bof("\x1"), Strings.bof(""));
+			str = Encoding.BigEndianUnicode.GetString(Title).Replace(Strings.bof("\x1"), Strings.bof(""));
 			str = Regex.Replace(str, Strings.bof("ã"), Strings.bof(""));
 			str = Regex.Replace(str, Strings.bof("‟"), Strings.bof(""));
 			str = Regex.Replace(str, Strings.bof("£"), Strings.bof(""));
@@ -459,8 +459,8 @@ namespace FileBrowser
 
 			reader.BaseStream.Position = 0x344;
 
-			byte[] ProfileID = reader.ReadBytes(4);
-			str = BitConverter.ToString(ProfileID).Replace(Strings.bof(","), string.Empty);
+			byte[] ContentId = reader.ReadBytes(4);
+			str = BitConverter.ToString(ContentId).Replace(Strings.bof(","), string.Empty);
 
 			return str;
 		}
@@ -527,23 +527,20 @@ namespace FileBrowser
 
 		public static string ReadInternalFilename(string Filepath)
 		{
-			string num1 = null;
-			string num2 = null;
-			string num3 = null;
+			string nameHex = null;
+			string titleIdHex = null;
 
 			reader.BaseStream.Position = 0x32C;
 
 			byte[] FilenameHex = reader.ReadBytes(0x14);
-			num1 = BitConverter.ToString(FilenameHex).Replace(Strings.bof(","), string.Empty);
+			nameHex = BitConverter.ToString(FilenameHex).Replace(Strings.bof(","), string.Empty);
 
 			reader.BaseStream.Position = 0x360;
 
 			byte[] bHexValue = reader.ReadBytes(1);
-			num2 = BitConverter.ToString(bHexValue).Replace(Strings.bof(","), string.Empty);
+			titleIdHex = BitConverter.ToString(bHexValue).Replace(Strings.bof(","), string.Empty);
 
-			num3 = num1 + num2;
-
-			return num3;
+			return nameHex + titleIdHex;
 		}
 
 		public static string[] ReadLicenseSlots(string path)
@@ -648,20 +645,20 @@ namespace FileBrowser
 
 		public static bool ReadLocked(string Filename)
 		{
-			bool IsValid = true;
+			bool IsLocked = true;
 
-			string[] Share = ReadLicenseSlots(Filename);
+			string[] Slots = ReadLicenseSlots(Filename);
 
-			if (Share[0].Substring(0, 16) == Strings.bof(""))
+			if (Slots[0].Substring(0, 16) == Strings.bof(""))
 			{
-				IsValid = false;
+				IsLocked = false;
 			}
-			if (Share[1].Substring(0, 16) == Strings.bof(""))
+			if (Slots[1].Substring(0, 16) == Strings.bof(""))
 			{
-				IsValid = false;
+				IsLocked = false;
 			}
 
-			return IsValid;
+			return IsLocked;
 		}
 
 		~PackageReader()
