@@ -11,9 +11,9 @@ namespace App.Notifications
     public class NotificationInfo
     {
         /// <summary>
-        /// Starts as null until a Notification is assigned.
+        /// Starts as Created, the enumeration's zero, until a Notification is assigned.
         /// </summary>
-        Notification mBlinkNotification;
+        Notification mNotification;
         Int32 mButtonId;
         string mHyperlink;
         /// <summary>
@@ -26,8 +26,8 @@ namespace App.Notifications
 
         public Notification Notification
         {
-            get { return mBlinkNotification; }
-            set { mBlinkNotification = value; }
+            get { return mNotification; }
+            set { mNotification = value; }
         }
         public Int32 ButtonId
         {
