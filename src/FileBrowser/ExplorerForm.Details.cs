@@ -305,11 +305,11 @@ namespace FileBrowser
 			}
 			if (e.KeyCode == Keys.N && e.Control)
 			{
-				foreach (ListViewItem listViewItem in this.FileList.Items)
+				foreach (ListViewItem listViewItem2 in this.FileList.Items)
 				{
 					if (this.FileList.CheckBoxes)
 					{
-						listViewItem.Checked = false;
+						listViewItem2.Checked = false;
 					}
 				}
 			}
@@ -387,19 +387,19 @@ namespace FileBrowser
 				string text = this.filterTextBox.Text.ToUpper();
 				foreach (ListViewItem listViewItem in new ArrayList(this.filteredOutList.Items))
 				{
-					ListViewItem copy = (ListViewItem)listViewItem.Clone();
-					copy.Name = listViewItem.Name;
-					this.FileList.Items.Add(copy);
+					ListViewItem listViewItem2 = (ListViewItem)listViewItem.Clone();
+					listViewItem2.Name = listViewItem.Name;
+					this.FileList.Items.Add(listViewItem2);
 					this.filteredOutList.Items.Remove(listViewItem);
 				}
-				foreach (ListViewItem listViewItem in new ArrayList(this.FileList.Items))
+				foreach (ListViewItem listViewItem3 in new ArrayList(this.FileList.Items))
 				{
-					if (!listViewItem.SubItems[1].Text.ToUpper().Contains(text) && !listViewItem.SubItems[8].Text.ToUpper().Contains(text) && !listViewItem.SubItems[2].Text.ToUpper().Contains(text) && !listViewItem.SubItems[9].Text.ToUpper().Contains(text) && !listViewItem.SubItems[3].Text.ToUpper().Contains(text))
+					if (!listViewItem3.SubItems[1].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[8].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[2].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[9].Text.ToUpper().Contains(text) && !listViewItem3.SubItems[3].Text.ToUpper().Contains(text))
 					{
-						ListViewItem copy = (ListViewItem)listViewItem.Clone();
-						copy.Name = listViewItem.Name;
-						this.filteredOutList.Items.Add(copy);
-						this.FileList.Items.Remove(listViewItem);
+						ListViewItem listViewItem4 = (ListViewItem)listViewItem3.Clone();
+						listViewItem4.Name = listViewItem3.Name;
+						this.filteredOutList.Items.Add(listViewItem4);
+						this.FileList.Items.Remove(listViewItem3);
 					}
 				}
 				ExplorerForm.listSorter.SortEnabled = true;
@@ -434,9 +434,9 @@ namespace FileBrowser
 			ExplorerForm.listSorter.SortEnabled = false;
 			foreach (ListViewItem listViewItem in new ArrayList(this.filteredOutList.Items))
 			{
-				ListViewItem copy = (ListViewItem)listViewItem.Clone();
-				copy.Name = listViewItem.Name;
-				this.FileList.Items.Add(copy);
+				ListViewItem listViewItem2 = (ListViewItem)listViewItem.Clone();
+				listViewItem2.Name = listViewItem.Name;
+				this.FileList.Items.Add(listViewItem2);
 				this.filteredOutList.Items.Remove(listViewItem);
 			}
 			ExplorerForm.listSorter.SortEnabled = true;

@@ -35,9 +35,11 @@ namespace FileBrowser
 			if (suppressEvents == true)
 				return;
 
-			TreeNode node = treeContextMenu.Tag as TreeNode;
-			if(node != null)
+			TreeNode explicitNode = treeContextMenu.Tag as TreeNode;
+			if(explicitNode != null)
 			{
+				ContextMenuStrip menu = treeContextMenu;
+				TreeNode node = (TreeNode)menu.Tag;
 				AppSettings.Default.HomePath = node.FullPath.Replace(MagicStrings.openRootFolder, MagicStrings.emptyString);
 				PopulateRoots();
 			}
@@ -136,9 +138,12 @@ namespace FileBrowser
 			if (suppressEvents == true)
 				return;
 
-			TreeNode node = treeContextMenu.Tag as TreeNode;
-			if(node != null)
+			TreeNode explicitNode = treeContextMenu.Tag as TreeNode;
+			if(explicitNode != null)
 			{
+				ContextMenuStrip menu = treeContextMenu;
+				TreeNode node = (TreeNode)menu.Tag;
+
 				String drivePath = MagicStrings.defaultFSDDrivePath;
 				if (AppSettings.Default.FSDDrivePath != MagicStrings.emptyString)
 					drivePath = AppSettings.Default.FSDDrivePath;
